@@ -1,0 +1,7 @@
+namespace Seldalia
+{
+	/// <summary>
+	/// History change event handler.
+	/// </summary>
+	internal delegate void HistoryChangeEventHandler();
+}

@@ -1,0 +1,13 @@
+namespace ABPrinting
+{
+    public enum ABPatternPrintMode
+    {
+
+        Pattern,
+        Legend,
+        TitlePage,
+        All
+
+    }
+
+}

@@ -1,0 +1,14 @@
+namespace ABPrinting
+{
+    public enum ABPrintPageNumbersMode
+    {
+
+        TopLeft,
+        TopRight,
+        BottomLeft,
+        BottomRight,
+        None
+
+    }
+
+}
