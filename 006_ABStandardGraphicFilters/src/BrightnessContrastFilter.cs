@@ -48,7 +48,7 @@ namespace ABStandardGraphicFilters
         {
             get 
             {
-                return ABGraphicFilterType.BrightnessContrast;
+                return ABGraphicFilterType.QualityAdjustmentFilter;
             }
         }
         

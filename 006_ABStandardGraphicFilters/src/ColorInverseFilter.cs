@@ -15,7 +15,7 @@ namespace ABStandardGraphicFilters
         public override string NameLanguagePackage { get { return "ImageFilters"; } }
         public override string NameLanguageKey { get { return "ColorInverse"; } }
         public override string NameLanguageDefault { get { return "Negatyw"; } }
-        public override ABGraphicFilterType FilterType { get { return ABGraphicFilterType.Effects; } }
+        public override ABGraphicFilterType FilterType { get { return ABGraphicFilterType.SpecialEffectFilter; } }
 
         /// <summary>
         /// Returns false with PictureOut null when there is no input, otherwise always true.

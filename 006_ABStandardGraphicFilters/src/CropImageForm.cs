@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using IxroVio;
 using System.Drawing.Imaging;
 using System.Drawing;
-using IxroVio.Logger;
 using IxroVio.GraphicFilters;
 
 namespace ABStandardGraphicFilters

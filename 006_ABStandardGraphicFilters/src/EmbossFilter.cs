@@ -48,7 +48,7 @@ namespace ABStandardGraphicFilters
         {
             get 
             {
-                return ABGraphicFilterType.Emboss;
+                return ABGraphicFilterType.ConvolutionFilter;
             }
         }
         

@@ -41,7 +41,7 @@ namespace ABStandardGraphicFilters
 		/// </summary>
 		public override ABGraphicFilterType FilterType
 		{
-			get { return ABGraphicFilterType.AdjustColours; }
+			get { return ABGraphicFilterType.QualityAdjustmentFilter; }
 		}
 
 		/// <summary>

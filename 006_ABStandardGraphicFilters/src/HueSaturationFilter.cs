@@ -11,7 +11,7 @@ namespace ABStandardGraphicFilters
         public override string NameLanguagePackage { get { return "ImageFilters"; } }
         public override string NameLanguageKey { get { return "HueSaturation"; } }
         public override string NameLanguageDefault { get { return "Odcień / Nasycenie"; } }
-        public override ABGraphicFilterType FilterType { get { return ABGraphicFilterType.ColorCorrection; } }
+        public override ABGraphicFilterType FilterType { get { return ABGraphicFilterType.QualityAdjustmentFilter; } }
 
         public override bool Execute(Form OwnerForm, Bitmap PictureIn, out Bitmap PictureOut, IxroVio.ProgressHandler ProgressHandler)
         {

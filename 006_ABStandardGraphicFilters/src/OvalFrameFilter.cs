@@ -41,7 +41,7 @@ namespace ABStandardGraphicFilters
 		/// </summary>
 		public override ABGraphicFilterType FilterType
 		{
-			get { return ABGraphicFilterType.ImageEffect; }
+			get { return ABGraphicFilterType.SpecialEffectFilter; }
 		}
 
 		/// <summary>

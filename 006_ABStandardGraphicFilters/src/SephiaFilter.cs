@@ -48,7 +48,7 @@ namespace ABStandardGraphicFilters
         {
             get 
             {
-                return ABGraphicFilterType.Sephia;
+                return ABGraphicFilterType.SpecialEffectFilter;
             }
         }
         

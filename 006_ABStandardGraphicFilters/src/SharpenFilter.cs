@@ -32,7 +32,7 @@ namespace ABStandardGraphicFilters
 
         public override ABGraphicFilterType FilterType
         {
-            get { return IxroVio.GraphicFilters.ABGraphicFilterType.Normal; }
+            get { return IxroVio.GraphicFilters.ABGraphicFilterType.ConvolutionFilter; }
         }
         #endregion
         public override bool Execute(Form OwnerForm, Bitmap PictureIn, out Bitmap PictureOut, ProgressHandler ProgressHandler)
