@@ -62,15 +62,15 @@ namespace ABGraphicFilters
                                     GraphicFilter filter = (GraphicFilter)sourceType.GetConstructor(new Type[0]).Invoke(new Object[0]);
                                     // A filter goes into at most one list; a FilterType matching
                                     // none of these five values is created but kept nowhere.
-                                    if (filter.FilterType == ABGraphicFilterType.GraphicTool)
+                                    if (filter.FilterType == ABGraphicFilterType.GraphicToolFilter)
                                         fGraphicToolFilters.Add(filter);
-                                    if (filter.FilterType == ABGraphicFilterType.QualityAdjustment)
+                                    if (filter.FilterType == ABGraphicFilterType.QualityAdjustmentFilter)
                                         fQualityAdjustmentFilters.Add(filter);
-                                    if (filter.FilterType == ABGraphicFilterType.SpecialEffect)
+                                    if (filter.FilterType == ABGraphicFilterType.SpecialEffectFilter)
                                         fSpecialEffectFilters.Add(filter);
-                                    if (filter.FilterType == ABGraphicFilterType.Convolution)
+                                    if (filter.FilterType == ABGraphicFilterType.ConvolutionFilter)
                                         fConvolutionFilters.Add(filter);
-                                    if (filter.FilterType == ABGraphicFilterType.Other)
+                                    if (filter.FilterType == ABGraphicFilterType.OtherFilter)
                                         fOtherFilters.Add(filter);
                                 }
                             }

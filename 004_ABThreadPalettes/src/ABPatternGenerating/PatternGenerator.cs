@@ -5,12 +5,7 @@ using System.Drawing.Imaging;
 
 using System.Drawing;
 using IxroVio.Patterns;
-using ABImageProcessing.Colors;
 using IxroVio;
-using ABImageProcessing;
-using ABImageProcessing.Quantizing.ColorSpacing;
-using ABImageProcessing.Quantizing;
-using IxroVio.Logger;
 
 
 namespace ABPatternGenerating
@@ -31,7 +26,7 @@ namespace ABPatternGenerating
         /// </summary>
         public static Pattern Generate(Bitmap Picture, byte AlphaThreshold, ThreadColorCollection Colors, int Width, int Height, int ColorCount, ABDitheringMode DitheringMode, ABColorReductionMode ColorReductionMode, ProgressHandler ProgressHandler)
         {
-            return Generate(Picture, AlphaThreshold, Colors, Width, Height, ColorCount, DitheringMode, ColorReductionMode, ABPatternSizeUnit.Stitches, 0.0, ProgressHandler);
+            return Generate(Picture, AlphaThreshold, Colors, Width, Height, ColorCount, DitheringMode, ColorReductionMode, ABPatternSizeUnit.Stitch, 0.0, ProgressHandler);
         }
     }
 }

@@ -1,7 +1,6 @@
 using IxroVio.Threads;
 using System.IO;
 using CyneRa;
-using IxroVio.Logger;
 
 namespace ABThreadPalettes
 {
