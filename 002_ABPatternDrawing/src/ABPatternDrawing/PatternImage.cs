@@ -76,7 +76,7 @@ namespace ABPatternDrawing
                                         pen.EndCap = System.Drawing.Drawing2D.LineCap.Round;
                                         // Contour ends are in cell units, so they fall on grid
                                         // intersections.
-                                        g.DrawLine(pen, entry.X1 * CellWidth, entry.Y1 * CellHeight, entry.X2 * CellWidth, entry.Y2 * CellHeight);
+                                        g.DrawLine(pen, (float)(entry.X1 * CellWidth), (float)(entry.Y1 * CellHeight), (float)(entry.X2 * CellWidth), (float)(entry.Y2 * CellHeight));
                                     }
                                 }
                             }
@@ -86,8 +86,8 @@ namespace ABPatternDrawing
 
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
 
-                // The grid is left out in TouchedStitches mode.
-                if (RenderMode != ABPatternRenderMode.TouchedStitches)
+                // The grid is left out in Simulation mode.
+                if (RenderMode != ABPatternRenderMode.Simulation)
                 {
                     System.Drawing.Drawing2D.GraphicsPath gp_grid = new System.Drawing.Drawing2D.GraphicsPath();
                     System.Drawing.Drawing2D.GraphicsPath gp_grid_count = new System.Drawing.Drawing2D.GraphicsPath();

@@ -107,10 +107,10 @@ namespace ABPatternDrawing
             {
                 case ABPatternRenderMode.ColorsAndSymbols:
                 case ABPatternRenderMode.ColorsOnly:
-                case ABPatternRenderMode.ColorsAndSymbolsNoColor:
+                case ABPatternRenderMode.SymbolsOnly:
                     renderColors = SymbolFileReader.Instance.SymbolCount;
                     break;
-                case ABPatternRenderMode.ColorsAndSymbolsSymbolsBW:
+                case ABPatternRenderMode.SymbolsOnlyBW:
                     renderColors = SymbolFileReader.Instance.SymbolCount * 2;
                     break;
                 default:
@@ -138,7 +138,7 @@ namespace ABPatternDrawing
                 switch (RenderMode)
                 {
                     case ABPatternRenderMode.ColorsAndSymbols:
-                        if (fRendererStyle == RendererStyle.Chart)
+                        if (fRendererStyle == RendererStyle.Pattern)
                         {
                             // The loop runs to Count inclusive, making Count+1 tiles. Tile 0 has
                             // no palette entry and is drawn as the empty cell; tile i shows
@@ -161,7 +161,7 @@ namespace ABPatternDrawing
                         }
                         break;
                     case ABPatternRenderMode.ColorsOnly:
-                        if (fRendererStyle == RendererStyle.Chart)
+                        if (fRendererStyle == RendererStyle.Pattern)
                         {
                             for (int i = 0; i <= fPattern.PaletteEntries.Count; i++)
                             {
@@ -180,8 +180,8 @@ namespace ABPatternDrawing
                             }
                         }
                         break;
-                    case ABPatternRenderMode.ColorsAndSymbolsNoColor:
-                        if (fRendererStyle == RendererStyle.Chart)
+                    case ABPatternRenderMode.SymbolsOnly:
+                        if (fRendererStyle == RendererStyle.Pattern)
                         {
                             for (int i = 0; i <= fPattern.PaletteEntries.Count; i++)
                             {
@@ -200,8 +200,8 @@ namespace ABPatternDrawing
                             }
                         }
                         break;
-                    case ABPatternRenderMode.ColorsAndSymbolsSymbolsBW:
-                        if (fRendererStyle == RendererStyle.Chart)
+                    case ABPatternRenderMode.SymbolsOnlyBW:
+                        if (fRendererStyle == RendererStyle.Pattern)
                         {
                             for (int i = 0; i <= fPattern.PaletteEntries.Count; i++)
                             {
@@ -220,8 +220,8 @@ namespace ABPatternDrawing
                             }
                         }
                         break;
-                    case ABPatternRenderMode.RenderSimulation:
-                        if (fRendererStyle == RendererStyle.Chart)
+                    case ABPatternRenderMode.Simulation:
+                        if (fRendererStyle == RendererStyle.Pattern)
                         {
                             for (int i = 0; i <= fPattern.PaletteEntries.Count; i++)
                             {

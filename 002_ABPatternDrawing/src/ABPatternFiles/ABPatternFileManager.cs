@@ -158,12 +158,12 @@ namespace ABPatternFiles
                            for (int iCol = 0; iCol < iLayerWidth; iCol++)
                            {
                               byte ct = rdr.ReadByte();
-                              CellType CorrectedCellType = CellType.Normal;
+                              CellType CorrectedCellType = CellType.FullStitch;
                               switch (ct)
                               {
-                                 case 0: CorrectedCellType = CellType.Normal; break;
-                                 case 1: CorrectedCellType = CellType.Interlocked; break;
-                                 case 2: CorrectedCellType = CellType.Flag;break;
+                                 case 0: CorrectedCellType = CellType.FullStitch; break;
+                                 case 1: CorrectedCellType = CellType.HalfStitchRight; break;
+                                 case 2: CorrectedCellType = CellType.HalfStitchLeft;break;
                               }
                               NewLayer.SetCellType(iCol, iRow, CorrectedCellType);
                            }
@@ -207,12 +207,12 @@ namespace ABPatternFiles
                      {
                         // Cell type is stored in HKP 2.1 format
                         byte ct = rdr.ReadByte();
-                        CellType CorrectedCellType = CellType.Normal;
+                        CellType CorrectedCellType = CellType.FullStitch;
                         switch (ct)
                         {
-                           case 0: CorrectedCellType = CellType.Normal; break;
-                           case 1: CorrectedCellType = CellType.Interlocked; break;
-                           case 2: CorrectedCellType = CellType.Flag; break;
+                           case 0: CorrectedCellType = CellType.FullStitch; break;
+                           case 1: CorrectedCellType = CellType.HalfStitchRight; break;
+                           case 2: CorrectedCellType = CellType.HalfStitchLeft; break;
                         }
                         NewLayer.CellType = CorrectedCellType;
                      }
@@ -253,12 +253,12 @@ namespace ABPatternFiles
                      {
                         // Cell type is stored in HKP 2.1 format
                         byte ct = rdr.ReadByte();
-                        CellType CorrectedCellType = CellType.Normal;
+                        CellType CorrectedCellType = CellType.FullStitch;
                         switch (ct)
                         {
-                           case 0: CorrectedCellType = CellType.Normal; break;
-                           case 1: CorrectedCellType = CellType.Interlocked; break;
-                           case 2: CorrectedCellType = CellType.Flag; break;
+                           case 0: CorrectedCellType = CellType.FullStitch; break;
+                           case 1: CorrectedCellType = CellType.HalfStitchRight; break;
+                           case 2: CorrectedCellType = CellType.HalfStitchLeft; break;
                         }
                         NewLayer.CellType = CorrectedCellType;
                      }
@@ -320,9 +320,9 @@ namespace ABPatternFiles
                   double dFabricDensity = rdr.ReadDouble();
                   switch (pSizeUnit)
                   {
-                     case 1: Ret_Val.PatternSizeUnit = ABPatternSizeUnit.Inches; break;
-                     case 2: Ret_Val.PatternSizeUnit = ABPatternSizeUnit.Centimeters; break;
-                     default: Ret_Val.PatternSizeUnit = ABPatternSizeUnit.Stitches; break;
+                     case 1: Ret_Val.PatternSizeUnit = ABPatternSizeUnit.Inch; break;
+                     case 2: Ret_Val.PatternSizeUnit = ABPatternSizeUnit.Centimeter; break;
+                     default: Ret_Val.PatternSizeUnit = ABPatternSizeUnit.Stitch; break;
                   }
                   Ret_Val.FabricDensity = dFabricDensity;
 
@@ -465,9 +465,9 @@ namespace ABPatternFiles
                            byte bct = 0;
                            switch (ct)
                            {
-                              case CellType.Normal: bct = 0; break;
-                              case CellType.Interlocked: bct = 1; break;
-                              case CellType.Flag: bct = 2; break;
+                              case CellType.FullStitch: bct = 0; break;
+                              case CellType.HalfStitchRight: bct = 1; break;
+                              case CellType.HalfStitchLeft: bct = 2; break;
                            }
                            wr.Write(bct);
                         }
@@ -513,9 +513,9 @@ namespace ABPatternFiles
                      byte bct = 0;
                      switch (ct)
                      {
-                        case CellType.Normal: bct = 0; break;
-                        case CellType.Interlocked: bct = 1; break;
-                        case CellType.Flag: bct = 2; break;
+                        case CellType.FullStitch: bct = 0; break;
+                        case CellType.HalfStitchRight: bct = 1; break;
+                        case CellType.HalfStitchLeft: bct = 2; break;
                      }
                      wr.Write(bct);
                   }
@@ -557,9 +557,9 @@ namespace ABPatternFiles
                      byte bct = 0;
                      switch (ct)
                      {
-                        case CellType.Normal: bct = 0; break;
-                        case CellType.Interlocked: bct = 1; break;
-                        case CellType.Flag: bct = 2; break;
+                        case CellType.FullStitch: bct = 0; break;
+                        case CellType.HalfStitchRight: bct = 1; break;
+                        case CellType.HalfStitchLeft: bct = 2; break;
                      }
                      wr.Write(bct);
                   }
@@ -632,9 +632,9 @@ namespace ABPatternFiles
                byte pSizeUnit = 0;
                switch (Pattern.PatternSizeUnit)
                {
-                  case ABPatternSizeUnit.Stitches: pSizeUnit = 0; break;
-                  case ABPatternSizeUnit.Inches: pSizeUnit = 1; break;
-                  case ABPatternSizeUnit.Centimeters: pSizeUnit = 2; break;
+                  case ABPatternSizeUnit.Stitch: pSizeUnit = 0; break;
+                  case ABPatternSizeUnit.Inch: pSizeUnit = 1; break;
+                  case ABPatternSizeUnit.Centimeter: pSizeUnit = 2; break;
                }
                wr.Write(pSizeUnit);
                double dFabricDensity = Pattern.FabricDensity;
@@ -872,9 +872,9 @@ namespace ABPatternFiles
                byte pSizeUnit = 0;
                switch (Pattern.PatternSizeUnit)
                {
-                  case ABPatternSizeUnit.Stitches: pSizeUnit = 0; break;
-                  case ABPatternSizeUnit.Inches: pSizeUnit = 1; break;
-                  case ABPatternSizeUnit.Centimeters: pSizeUnit = 2; break;
+                  case ABPatternSizeUnit.Stitch: pSizeUnit = 0; break;
+                  case ABPatternSizeUnit.Inch: pSizeUnit = 1; break;
+                  case ABPatternSizeUnit.Centimeter: pSizeUnit = 2; break;
                }
                wr.Write(pSizeUnit);
                double dFabricDensity = Pattern.FabricDensity;

@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 
 using IxroVio;
 using IxroVio.Patterns;
-using IxroVio.Drawing;
 using CyneRa;
 
 using ABPatternDrawing;
@@ -148,7 +147,7 @@ namespace ABPrinting
         {
             get
             {
-                if (fPatternPrintMode == ABPatternPrintMode.PatternOnly || fPatternPrintMode == ABPatternPrintMode.All)
+                if (fPatternPrintMode == ABPatternPrintMode.Pattern || fPatternPrintMode == ABPatternPrintMode.All)
                     return PageCountX * PageCountY;
                 else
                     return 0;
@@ -351,7 +350,7 @@ namespace ABPrinting
                 Brush blackBrush = new SolidBrush(Color.FromArgb(0, 0, 0));
                 Brush framingBrush = new SolidBrush(Color.FromArgb(220, 220, 220));
 
-                Bitmap bmp = PatternImage.GetPatternImage(fPattern, ABPatternRenderMode.Preview, 10, 10);
+                Bitmap bmp = PatternImage.GetPatternImage(fPattern, ABPatternRenderMode.Simulation, 10, 10);
 
                 int marginx = e.MarginBounds.X;
                 int marginy = e.MarginBounds.Y;
@@ -374,8 +373,8 @@ namespace ABPrinting
                 float w1 = 1;
                 // The cover is laid out on a fixed 627 by 969 canvas and scaled uniformly by the
                 // smaller ratio so it fits the margins without distortion.
-                float w2 = (float)marginh / 627f;
-                float w3 = (float)marginw / 969f;
+                float w2 = (float)marginw / 627f;
+                float w3 = (float)marginh / 969f;
 
                 if (w2 <= w3)
                     w1 = w2;
@@ -480,7 +479,7 @@ namespace ABPrinting
                         h = (double)(fPattern.Height) / (double)(fPattern.FabricDensity);
                         dstr = " (" + w.ToString("0.00") + "x" + h.ToString("0.00") + " in - " + LocalizationManager.Instance.GetValue("Common", "Fabric", "Kanwa") + " " + fPattern.FabricDensity.ToString("0") + " ct)";
                         break;
-                    case ABPatternSizeUnit.Centimetre:
+                    case ABPatternSizeUnit.Centimeter:
                         w = (double)(fPattern.Width) * 2.54 / (double)(fPattern.FabricDensity);
                         h = (double)(fPattern.Height) * 2.54 / (double)(fPattern.FabricDensity);
                         dstr = " (" + w.ToString("0.00") + "x" + h.ToString("0.00") + " cm - " + LocalizationManager.Instance.GetValue("Common", "Fabric", "Kanwa") + " " + fPattern.FabricDensity.ToString("0") + " ct)";
@@ -551,9 +550,9 @@ namespace ABPrinting
                                 if (pent != null)
                                 {
                                     Pen pen;
-                                    // In Framing mode contours are drawn black instead of in
+                                    // In SymbolsOnlyBW mode contours are drawn black instead of in
                                     // thread colour.
-                                    if (fRenderMode != ABPatternRenderMode.Framing)
+                                    if (fRenderMode != ABPatternRenderMode.SymbolsOnlyBW)
                                         pen = new Pen(Color.FromArgb(pent.ThreadColor.R, pent.ThreadColor.G, pent.ThreadColor.B), (float)(ent.LineHeight * fZoom));
                                     else
                                         pen = new Pen(Color.FromArgb(0, 0, 0), (float)(ent.LineHeight * fZoom));
@@ -569,7 +568,7 @@ namespace ABPrinting
                 // The grid is drawn after resetting the clip, and after the symbols and contours
                 // so it lies on top.
                 e.Graphics.ResetClip();
-                if (fRenderMode != ABPatternRenderMode.Preview)
+                if (fRenderMode != ABPatternRenderMode.Simulation)
                 {
                     Pen linePenFine = new Pen(Color.FromArgb(0, 0, 0), 1 * (float)this.Zoom);
                     Pen linePenThick = new Pen(Color.FromArgb(0, 0, 0), 3 * (float)this.Zoom);
