@@ -42,7 +42,7 @@ namespace ABDesktopControls
         {
             InitializeComponent();
 
-            renderer = new SymbolRenderer(RendererStyle.CrossCross);
+            renderer = new SymbolRenderer(RendererStyle.Legend);
             // This 25 by 25 size matches the placeholder bitmap that ReloadImage draws when no
             // pattern is attached.
             renderer.SetSymbolSize(25, 25);

@@ -5,8 +5,6 @@ using IxroVio.Patterns;
 using System.ComponentModel;
 using System.Drawing;
 using IxroVio;
-using ABUserControls;
-using ABDesktop;
 using CyneRa;
 
 namespace ABDesktopControls
@@ -70,7 +68,7 @@ namespace ABDesktopControls
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
 
-            renderer = new SymbolRenderer(RendererStyle.PatternUnit);
+            renderer = new SymbolRenderer(RendererStyle.Legend);
             renderer.SetSymbolSize(16, 16);
 
             // The tooltip is built by SetToolTip from the colour and palette names instead of

@@ -265,7 +265,7 @@ namespace ABDesktopControls
 		{
 			InitializeComponent();
 
-			renderer = new SymbolRenderer(RendererStyle.Solid);
+			renderer = new SymbolRenderer(RendererStyle.Legend);
 			
 			renderer.SetSymbolSize(imageList.ImageSize.Width, imageList.ImageSize.Height);
 

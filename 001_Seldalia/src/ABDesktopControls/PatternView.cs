@@ -54,7 +54,7 @@ namespace ABDesktopControls
             SetStyle(ControlStyles.ResizeRedraw, true);
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
-            renderer = new ABPatternDrawing.SymbolRenderer(ABPatternDrawing.RendererStyle.Original);
+            renderer = new ABPatternDrawing.SymbolRenderer(ABPatternDrawing.RendererStyle.Pattern);
             // Symbol bitmaps are kept the same size as a cell, so each one fills its cell exactly.
             renderer.SetSymbolSize(CellWidth,CellHeight);
             spath = new GraphicsPath();
@@ -118,7 +118,7 @@ namespace ABDesktopControls
 
         [Category("Framework"),
         Description("The rendering mode used to render the pattern in the control"),
-        DefaultValue(IxroVio.ABPatternRenderMode.Original)]
+        DefaultValue(IxroVio.ABPatternRenderMode.ColorsAndSymbols)]
         public IxroVio.ABPatternRenderMode RenderMode
         {
             get
@@ -398,7 +398,7 @@ namespace ABDesktopControls
                                 if (pe != null)
                                 {
                                     Pen pend;
-                                    if (RenderMode != ABPatternRenderMode.Outline)
+                                    if (RenderMode != ABPatternRenderMode.SymbolsOnlyBW)
                                     {
                                         // Only RGB is taken, so contour lines are always drawn
                                         // opaque.
@@ -412,7 +412,7 @@ namespace ABDesktopControls
                                     pend.EndCap = LineCap.Round;
                                     // Contour endpoints are in cell-corner units, so they are
                                     // scaled by the cell size.
-                                    e.Graphics.DrawLine(pend,ce.X1*CellWidth,ce.Y1*CellHeight,ce.X2*CellWidth,ce.Y2*CellHeight);
+                                    e.Graphics.DrawLine(pend,(float)(ce.X1*CellWidth),(float)(ce.Y1*CellHeight),(float)(ce.X2*CellWidth),(float)(ce.Y2*CellHeight));
                                 }
                             }
                         }
@@ -423,7 +423,7 @@ namespace ABDesktopControls
 
                 // The grid is drawn after symbols and contours so it stays visible on top.
                 // Symbols_NoGrid skips both grid paths.
-                if (RenderMode != ABPatternRenderMode.Symbols_NoGrid)
+                if (RenderMode != ABPatternRenderMode.Simulation)
                 {
                     Pen p = new Pen(Color.FromArgb(0,0,0),1 * fZoom);
                     e.Graphics.DrawPath(p,spath);

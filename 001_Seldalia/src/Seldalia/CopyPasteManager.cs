@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using CyneRa;
-using IxroVio.DataStructures;
 using IxroVio.Patterns;
 using IxroVio.Threads;
 

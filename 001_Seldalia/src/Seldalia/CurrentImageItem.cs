@@ -1,11 +1,5 @@
 using System.Drawing;
-using IxroVio.Library;
-using ABControlSuite;
-using IxroVio.TextLabels;
-using ABCommonModules;
-using IxroVio.CsvProcessor;
 using ABDesktopControls;
-using Reporting = CyneRa.Reporting;
 using CyneRa;
 
 namespace Seldalia

@@ -1,5 +1,4 @@
 using IxroVio.Threads;
-using IxroVio.Items;
 using IxroVio.Patterns;
 
 namespace Seldalia

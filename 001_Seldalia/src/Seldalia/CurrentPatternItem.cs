@@ -1,5 +1,4 @@
 using System;
-using IxroVio.Library;
 using IxroVio.Patterns;
 
 namespace Seldalia

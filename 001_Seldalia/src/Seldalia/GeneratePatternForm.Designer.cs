@@ -107,7 +107,7 @@ namespace Seldalia
 		private void SetButtons()
 		{
 			if (selectPalette.ThreadPalette.ThreadColors.Count > 0 && sizeControl.PatternWidth > 0 && sizeControl.PatternHeight > 0 && this.PatternColorCount > 0) {
-				btnZatwierdz.Enabled = (sizeControl.FabricDensity > 0 || sizeControl.PatternSizeUnit == IxroVio.ABPatternSizeUnit.Points);
+				btnZatwierdz.Enabled = (sizeControl.FabricDensity > 0 || sizeControl.PatternSizeUnit == IxroVio.ABPatternSizeUnit.Stitch);
 			} else {
 				btnZatwierdz.Enabled = false;
 			}
@@ -197,12 +197,12 @@ namespace Seldalia
 		/// <returns>Algorytm redukcji kolorów, wybrany w cmbAlgorytm</returns>
 		public IxroVio.ABColorReductionMode ColorReductionMode {
 			get {
-				IxroVio.ABColorReductionMode ret = IxroVio.ABColorReductionMode.MulticriteriaEliminate;
+				IxroVio.ABColorReductionMode ret = IxroVio.ABColorReductionMode.MulticriteriaElimination;
 	
 				if (cmbAlgorytm.SelectedIndex == 0) {
 					ret = IxroVio.ABColorReductionMode.Popularity;
 				} else if (cmbAlgorytm.SelectedIndex == 1) {
-					ret = IxroVio.ABColorReductionMode.Eliminate;
+					ret = IxroVio.ABColorReductionMode.Elimination;
 				}
 				
 				return ret;
@@ -212,7 +212,7 @@ namespace Seldalia
 				
 				if (mode == IxroVio.ABColorReductionMode.Popularity) {
 					cmbAlgorytm.SelectedIndex = 0;
-				} else if (mode == IxroVio.ABColorReductionMode.Eliminate) {
+				} else if (mode == IxroVio.ABColorReductionMode.Elimination) {
 					cmbAlgorytm.SelectedIndex = 1;
 				} else {
 					cmbAlgorytm.SelectedIndex = 2;
@@ -226,9 +226,9 @@ namespace Seldalia
 		/// <returns>Algorytm rozmycia kolorów wybrany w cmbDithering.</returns>
 		public IxroVio.ABDitheringMode DitheringMode {
 			get {
-				IxroVio.ABDitheringMode ret = IxroVio.ABDitheringMode.None;
+				IxroVio.ABDitheringMode ret = IxroVio.ABDitheringMode.NoDithering;
 
-				if (cmbDithering.SelectedIndex == 0) {
+				if (cmbDithering.SelectedIndex == 1) {
 					ret = IxroVio.ABDitheringMode.FloydSteinberg;
 				}
 				
@@ -238,9 +238,9 @@ namespace Seldalia
 				IxroVio.ABDitheringMode D = value;
 
 				if (D == IxroVio.ABDitheringMode.FloydSteinberg) {
-					cmbDithering.SelectedIndex = 0;
-				} else {
 					cmbDithering.SelectedIndex = 1;
+				} else {
+					cmbDithering.SelectedIndex = 0;
 				}
 
 			}

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using CyneRa;
-using ABCommonModules;
 using ABPrinting;
 
 namespace Seldalia
@@ -1315,7 +1314,7 @@ namespace Seldalia
                         pd.PrintPageNumbersMode = ABPrintPageNumbersMode.BottomRight;
                         break;
                     default:
-                        pd.PrintPageNumbersMode = ABPrintPageNumbersMode.DoNotPrint;
+                        pd.PrintPageNumbersMode = ABPrintPageNumbersMode.None;
                         break;
                 }
 

@@ -90,7 +90,7 @@ namespace Seldalia
             this.threadPaletteView.Location = new System.Drawing.Point(8, 8);
             this.threadPaletteView.Name = "threadPaletteView";
             this.threadPaletteView.Pattern = null;
-            this.threadPaletteView.RenderMode = IxroVio.ABPatternRenderMode.Undefined;
+            this.threadPaletteView.RenderMode = IxroVio.ABPatternRenderMode.ColorsAndSymbols;
             this.threadPaletteView.ShowCounts = true;
             this.threadPaletteView.Size = new System.Drawing.Size(332, 331);
             this.threadPaletteView.TabIndex = 2;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using IxroVio;
 using CyneRa;
 using ABDesktopControls;
-using IxroVio.Events;
 using IxroVio.Patterns;
 using Seldalia.Controls;
 

@@ -1,13 +1,8 @@
 using System;
 using System.Text;
-using IxroVio.Graphics;
 using IxroVio.Patterns;
 using IxroVio;
 using System.Drawing;
-using ABEditorModules;
-using ABEditorModules.BrushAdjustments;
-using IxroVio.Config;
-using ABEditorModules.DataConnection;
 using CyneRa;
 using System.Windows.Forms;
 using System.Security.Cryptography;

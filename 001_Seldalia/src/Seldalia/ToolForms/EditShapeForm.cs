@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using IxroVio;
-using IxroVio.Palette;
 using CyneRa;
-using ABCommonModules;
 using ABDesktopControls;
 using IxroVio.Patterns;
 
@@ -198,7 +196,7 @@ namespace Seldalia.ToolForms
             this.btnKolorWypelnienia.Location = new System.Drawing.Point(155, 193);
             this.btnKolorWypelnienia.Name = "btnKolorWypelnienia";
             this.btnKolorWypelnienia.Pattern = null;
-            this.btnKolorWypelnienia.RenderMode = ABPatternRenderMode.ForegroundPixels;
+            this.btnKolorWypelnienia.RenderMode = ABPatternRenderMode.ColorsAndSymbols;
             this.btnKolorWypelnienia.Size = new System.Drawing.Size(33, 33);
             this.btnKolorWypelnienia.TabIndex = 17;
             this.btnKolorWypelnienia.UseVisualStyleBackColor = true;
@@ -211,7 +209,7 @@ namespace Seldalia.ToolForms
             this.btnKolor.Location = new System.Drawing.Point(155, 157);
             this.btnKolor.Name = "btnKolor";
             this.btnKolor.Pattern = null;
-            this.btnKolor.RenderMode = ABPatternRenderMode.ForegroundPixels;
+            this.btnKolor.RenderMode = ABPatternRenderMode.ColorsAndSymbols;
             this.btnKolor.Size = new System.Drawing.Size(33, 33);
             this.btnKolor.TabIndex = 16;
             this.btnKolor.UseVisualStyleBackColor = true;

@@ -2,10 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ABXADB;
-using ABXADB.Common;
-using ABIGTypes;
-using ABUtilities;
 using ABDesktopControls;
 using CyneRa;
 
@@ -208,7 +204,7 @@ namespace Seldalia.ToolForms
 			this.btnKolor.Location = new System.Drawing.Point(155, 190);
 			this.btnKolor.Name = "btnKolor";
 			this.btnKolor.Pattern = null;
-			this.btnKolor.RenderMode = IxroVio.ABPatternRenderMode.PatternEdit;
+			this.btnKolor.RenderMode = IxroVio.ABPatternRenderMode.ColorsAndSymbols;
 			this.btnKolor.Size = new System.Drawing.Size(33, 33);
 			this.btnKolor.TabIndex = 16;
 			this.btnKolor.UseVisualStyleBackColor = true;
