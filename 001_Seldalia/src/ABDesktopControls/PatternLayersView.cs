@@ -750,8 +750,9 @@ namespace ABDesktopControls
                     }
                 }
 
-                // Only the first two layers are kept.
-                for (int i = fPattern.Layers.Count - 1; i >= 2; i--)
+                // Only the new layers are kept: the merged raster, and the merged contours above it
+                // when they were kept.
+                for (int i = fPattern.Layers.Count - 1; i >= (fPattern.Layers[0] is ContoursPatternLayer ? 2 : 1); i--)
                 {
                     fPattern.Layers.Remove(i);
                 }

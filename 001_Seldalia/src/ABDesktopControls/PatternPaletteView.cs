@@ -578,6 +578,8 @@ namespace ABDesktopControls
 									if (selectedIndex - 1 != existingIndex && selectedIndex != 0)
 									{
 										fPattern.PaletteEntries.Merge(existingIndex, selectedIndex - 1);
+										// Merge removes the merged entry, so an entry below the target moves it down.
+										if (selectedIndex - 1 < existingIndex) existingIndex--;
 									}
 								}
 								this.renderer.Pattern = fPattern;

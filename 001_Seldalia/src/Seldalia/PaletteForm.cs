@@ -247,6 +247,9 @@ namespace Seldalia
       if (e.Cancel == false)
       {
         this.cmgr.ApplicationLanguageChange -= this.OnLanguageChange;
+        // Mono raises Deactivate only after the closed window has left its parent.
+        this.Deactivate -= this.PaletteForm_Deactivate;
+        ((MainForm)this.ParentForm).CurrentItem = null;
       }
     }
 

@@ -273,6 +273,9 @@ namespace Seldalia
       {
         this.cmgr.ApplicationLanguageChange -= this.OnLanguageChange;
         ((MainForm)this.ParentForm).CopyPasteManager.OnChange -= this.SetEditMenu;
+        // Mono raises Deactivate only after the closed window has left its parent.
+        this.Deactivate -= this.PatternForm_Deactivate;
+        ((MainForm)this.ParentForm).CurrentItem = null;
       }
     }
 
@@ -312,6 +315,8 @@ namespace Seldalia
       pf.Document = doc;
       if (pf.ShowDialog() == DialogResult.OK)
       {
+        // Mono's preview leaves its own controller on the document, which prints nothing.
+        doc.PrintController = new System.Drawing.Printing.StandardPrintController();
         doc.Print();
       }
     }

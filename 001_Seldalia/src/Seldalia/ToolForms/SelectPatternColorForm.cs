@@ -119,7 +119,8 @@ namespace Seldalia.ToolForms
         }
 
         /// <summary>
-        /// Saves the palette change as ToolForm does and lets every view of the pattern follow it.
+        /// Saves the palette change as ToolForm does; every view of the pattern, the colour count
+        /// included, follows it.
         /// </summary>
         private void SavePaletteChange(string Key, string Default)
         {
@@ -127,6 +128,7 @@ namespace Seldalia.ToolForms
             fCurrentItem.RefreshPalette();
             fCurrentItem.RefreshLayers();
             fCurrentItem.RefreshPreview();
+            fCurrentItem.RefreshInfo();
             fCurrentItem.RefreshDisplay();
         }
 

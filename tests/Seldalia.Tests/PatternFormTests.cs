@@ -1,0 +1,144 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using ABDesktopControls;
+using IxroVio.Patterns;
+using IxroVio.Threads;
+using Xunit;
+
+// Forms share libgdiplus and fontconfig, which are not safe from two threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The pattern window is internal to Seldalia.exe: it is opened through MainForm and driven by
+// reflection, with the cells PatternView reports to its handlers.
+public class PatternFormTests
+{
+    const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+    static readonly Type Form = typeof(PatternView).Assembly.GetType("Seldalia.PatternForm");
+
+    static object Call(object o, string name, params object[] args) =>
+        (o as Type ?? o.GetType()).GetMethod(name, Any).Invoke(o is Type ? null : o, args);
+
+    static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+
+    static object Hand(string name) => Enum.Parse(typeof(PatternView).Assembly.GetType("Seldalia.HandToolType"), name);
+
+    static Pattern Sample()
+    {
+        Pattern p = new Pattern(6, 4);
+        p.PaletteEntries.Add(new ThreadColor("310", "DMC", 0, 0, 0));
+        p.Layers.Add(new RasterPatternLayer("Auto", 0, 0, 6, 4));
+        return p;
+    }
+
+    // The main window is not shown here, so its windows are loaded by hand.
+    static object Open(object main)
+    {
+        object form = Call(main, "AddPatternForm", Sample(), "MainMenu", "NewPatternMenu", "Nowy wzór", true);
+        Call(form, "PatternForm_Load", form, EventArgs.Empty);
+        return form;
+    }
+
+    static object Main() => Activator.CreateInstance(typeof(PatternView).Assembly.GetType("Seldalia.MainForm"), true);
+
+    static Pattern Shown(object form) => (Pattern)Form.GetProperty("Pattern").GetValue(form);
+
+    // Drags the tool (its place in the tool strip) from one cell to another.
+    static void Drag(object form, int tool, int x1, int y1, int x2, int y2)
+    {
+        ToolStrip tools = Field<ToolStrip>(form, "toolStripNarzedzia2");
+        Call(form, "toolStripNarzedzia2_ItemClicked", tools, new ToolStripItemClickedEventArgs(tools.Items[tool]));
+        PatternView v = Field<PatternView>(form, "patternView");
+        Call(form, "patternView_CellMouseDown", v, x1, y1, MouseButtons.Left);
+        Call(form, "patternView_CellClick", v, x1, y1, MouseButtons.Left);
+        Call(form, "patternView_CellMouseMove", v, x2, y2, MouseButtons.Left);
+        Call(form, "patternView_CellClick", v, x2, y2, MouseButtons.Left);
+        Call(form, "patternView_CellMouseUp", v, x2, y2, MouseButtons.Left);
+    }
+
+    [Fact]
+    public void PenDrawsTheCurrentColourAndUndoRedoFollow()
+    {
+        object form = Open(Main());
+        Call(form, "SetColor", 1);
+        Drag(form, 2, 1, 1, 2, 1);
+        Assert.Equal(1, Shown(form)[2, 1]);
+        Field<ToolStripMenuItem>(form, "cofnijToolStripMenuItem").PerformClick();
+        Assert.Equal(0, Shown(form)[1, 1]);
+        Field<ToolStripMenuItem>(form, "ponowToolStripMenuItem").PerformClick();
+        Assert.Equal(1, Shown(form)[1, 1]);
+        for (int i = 0; i < 6; i++)
+            Field<ToolStripButton>(form, "pomniejszToolStripButton").PerformClick();
+        Assert.Equal(0.1f, Field<PatternView>(form, "patternView").Zoom);
+    }
+
+    // A drag to the left and up starts the shape at the pressed cell; both end cells are covered.
+    [Fact]
+    public void ShapeAndRasterToolsAddANamedLayerOverTheDraggedCells()
+    {
+        object form = Open(Main());
+        Call(form, "SetColor", 1);
+        Drag(form, 6, 4, 3, 1, 0);
+        ShapePatternLayer line = (ShapePatternLayer)Shown(form).Layers[0];
+        Assert.Equal("Kształt 1", line.Name);
+        Assert.Equal(new Rectangle(5, 4, -4, -4), new Rectangle(line.X, line.Y, line.Width, line.Height));
+        Assert.Equal(ShapeLayerType.Line, line.ShapeType);
+        Assert.Equal(1, line.Color);
+        Drag(form, 9, 4, 3, 1, 0);
+        PatternLayer raster = Shown(form).Layers[0];
+        Assert.Equal(new Rectangle(1, 0, 4, 4), new Rectangle(raster.X, raster.Y, raster.Width, raster.Height));
+        Assert.Equal(0, Field<ToolStripComboBox>(form, "warstwaToolStripComboBox").SelectedIndex);
+    }
+
+    // Cut and Copy wait for a selection, because an empty one would empty the clipboard.
+    [Fact]
+    public void ClipboardIsSharedByEveryPatternWindow()
+    {
+        object main = Main();
+        object a = Open(main), b = Open(main);
+        ToolStripMenuItem copy = Field<ToolStripMenuItem>(a, "kopiujToolStripMenuItem");
+        Assert.False(copy.Enabled);
+        Drag(a, 1, 0, 0, 2, 1);
+        Assert.True(copy.Enabled);
+        copy.PerformClick();
+        ToolStripMenuItem paste = Field<ToolStripMenuItem>(b, "wklejToolStripMenuItem");
+        Assert.True(paste.Enabled);
+        paste.PerformClick();
+        Assert.Equal(new Size(3, 2), new Size(Shown(b).Layers[0].Width, Shown(b).Layers[0].Height));
+    }
+
+    [Fact]
+    public void ResizeKeepsColoursAndShiftsLayersByTheOffset()
+    {
+        Pattern p = Sample();
+        ((RasterPatternLayer)p.Layers[0])[0, 1] = 1;
+        Pattern r = (Pattern)Call(Form, "ResizePattern", p, 8, 3, 2, -1);
+        Assert.Equal(new Size(8, 3), new Size(r.Width, r.Height));
+        Assert.Equal(1, r.PaletteEntries.Count);
+        Assert.Equal(1, r[2, 0]);
+        Assert.Equal(0, r[0, 0]);
+    }
+
+    // The box of a layer 3x2 at (2,2) covers cells 2-4 and 2-3.
+    [Fact]
+    public void HandMovesInsideTheBoxAndResizesFromTheRingAroundIt()
+    {
+        ShapePatternLayer s = new ShapePatternLayer("s");
+        s.SetSize(3, 2);
+        s.SetPosition(2, 2);
+        Assert.Equal(Hand("Move"), Call(Form, "GetHandToolType", s, 4, 3));
+        Assert.Equal(Hand("ResizeTL"), Call(Form, "GetHandToolType", s, 1, 1));
+        Assert.Equal(Hand("ResizeR"), Call(Form, "GetHandToolType", s, 5, 2));
+        Assert.Equal(Hand("None"), Call(Form, "GetHandToolType", s, 6, 2));
+        Assert.Equal(Hand("None"), Call(Form, "GetHandToolType", new RasterPatternLayer("r", 2, 2, 3, 2), 1, 1));
+        Call(Form, "MoveHand", s, Hand("ResizeL"), -1, 0);
+        Assert.Equal(new Rectangle(1, 2, 4, 2), new Rectangle(s.X, s.Y, s.Width, s.Height));
+        Call(Form, "MoveHand", s, Hand("ResizeR"), -4, 0);
+        Assert.Equal(4, s.Width);
+        // Mirrored: the left side is X + Width.
+        s.SetSize(-3, 2);
+        Call(Form, "MoveHand", s, Hand("ResizeL"), -1, 0);
+        Assert.Equal(new Rectangle(1, 2, -4, 2), new Rectangle(s.X, s.Y, s.Width, s.Height));
+    }
+}
