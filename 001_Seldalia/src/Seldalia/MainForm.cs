@@ -737,7 +737,7 @@ namespace Seldalia
     /// </summary>
     private void zakończToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-      Application.Exit();
+      this.Close();
     }
 
     /// <summary>

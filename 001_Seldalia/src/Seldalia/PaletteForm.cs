@@ -182,6 +182,13 @@ namespace Seldalia
       {
         this.SetDisplay();
       }
+      else
+      {
+        // The editor already shows the change; only undo, redo and the status follow it.
+        this.cofnijToolStripMenuItem.Enabled = this.fCurrentItem.HistoryIndex >= 1;
+        this.ponowToolStripMenuItem.Enabled = this.fCurrentItem.HistoryIndex <= this.fCurrentItem.HistoryCount - 2;
+        this.RefreshStatus();
+      }
     }
 
     /// <summary>
