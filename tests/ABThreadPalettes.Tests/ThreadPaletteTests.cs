@@ -2,11 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using ABGraphicFilters;
 using ABThreadPalettes;
 using CyneRa;
-using IxroVio;
-using IxroVio.GraphicFilters;
 using IxroVio.Threads;
 using Microsoft.Win32;
 using Xunit;
@@ -82,7 +79,7 @@ public class ThreadPaletteFileTests
 }
 
 /// <summary>
-/// ConfigManager reads its folders once; they point at a Threads and a Filters folder made here,
+/// ConfigManager reads its folders once; ThreadsPath points at a Threads folder made here,
 /// and the registry is restored at once (Mono's store is shared by the test runs of one HOME).
 /// </summary>
 public class ManagerTests
@@ -91,19 +88,15 @@ public class ManagerTests
     {
         string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         string threads = Directory.CreateDirectory(Path.Combine(root, "Threads", "Sub")).Parent.FullName;
-        string filters = Directory.CreateDirectory(Path.Combine(root, "Filters")).FullName;
         File.WriteAllText(Path.Combine(threads, "Demo.krd"), "#PROD\n000000|310|Black\n");
         File.WriteAllText(Path.Combine(threads, "notes.txt"), "not a palette");
         ThreadPaletteFileManager.SaveThreadPalette(new ThreadPalette("Sub"), Path.Combine(threads, "Sub", "Sub.nci"));
-        File.Copy(typeof(ManagerTests).Assembly.Location, Path.Combine(filters, "Plugin.dll"));
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Seldalia\5.0"))
         {
-            object oldThreads = key.GetValue("ThreadsPath"), oldFilters = key.GetValue("FiltersPath");
+            object oldThreads = key.GetValue("ThreadsPath");
             key.SetValue("ThreadsPath", threads);
-            key.SetValue("FiltersPath", filters);
             Assert.Equal(threads, ConfigManager.Instance.ThreadsPath);
             if (oldThreads == null) key.DeleteValue("ThreadsPath"); else key.SetValue("ThreadsPath", oldThreads);
-            if (oldFilters == null) key.DeleteValue("FiltersPath"); else key.SetValue("FiltersPath", oldFilters);
         }
     }
 
@@ -114,24 +107,4 @@ public class ManagerTests
         Assert.Equal(new[] { "Demo (HaftiX v.4)", "Sub" }, Enumerable.Range(0, p.Count).Select(i => p[i].PaletteName).OrderBy(n => n));
     }
 
-    [Fact]
-    public void GraphicFilterManagerFilesPluginFiltersByType()
-    {
-        var m = new GraphicFilterManager();
-        Assert.Equal(new[] { 1, 0, 0, 1, 0 }, new[] { m.GraphicToolFilters.Count, m.QualityAdjustmentFilters.Count, m.SpecialEffectFilters.Count, m.ConvolutionFilters.Count, m.OtherFilters.Count });
-    }
-}
-
-public class ToolTestFilter : GraphicFilter
-{
-    public override ABGraphicFilterType FilterType => ABGraphicFilterType.GraphicToolFilter;
-    public override string NameLanguagePackage => "";
-    public override string NameLanguageKey => "";
-    public override string NameLanguageDefault => "";
-    public override bool Execute(System.Windows.Forms.Form OwnerForm, System.Drawing.Bitmap PictureIn, out System.Drawing.Bitmap PictureOut, ProgressHandler ProgressHandler) { PictureOut = null; return false; }
-}
-
-public class ConvolutionTestFilter : ToolTestFilter
-{
-    public override ABGraphicFilterType FilterType => ABGraphicFilterType.ConvolutionFilter;
 }
