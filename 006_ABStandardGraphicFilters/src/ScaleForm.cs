@@ -6,10 +6,16 @@ namespace ABStandardGraphicFilters
     using CyneRa;
 
     /// <summary>
-    /// Dialog filtra "Płaskorzeźba": suwak skali (0..100, na początku 50). Podgląd pokazuje
-    /// środkowy fragment obrazu (najwyżej 250x250) w skali 1:1 i odświeża się przy każdej zmianie.
+    /// Filtr z suwakiem skali: FilterImage filtrów BlurFilter, SharpenFilter i EmbossFilter.
     /// </summary>
-    public class EmbossForm : Form
+    internal delegate void ScaleFilterHandler(Bitmap PictureIn, Rectangle CropRectangle, Size PictureOutSize, out Bitmap PictureOut, IxroVio.ProgressHandler ProgressHandler, double Skala);
+
+    /// <summary>
+    /// Dialog filtra ze skalą (rozmycie, wyostrzenie, płaskorzeźba): suwak skali (0..100, na
+    /// początku 50). Podgląd pokazuje środkowy fragment obrazu (najwyżej 250x250) w skali 1:1 i
+    /// odświeża się przy każdej zmianie.
+    /// </summary>
+    public class ScaleForm : Form
     {
         private Label label2;
         private Label lblSkala;
@@ -18,7 +24,9 @@ namespace ABStandardGraphicFilters
         private Panel panImage;
         private Button btnZatwierdz;
         private Button btnAnuluj;
-        private EmbossFilter fParent;
+        private ScaleFilterHandler fFilter;
+        private string fNameKey;
+        private string fNameDefault;
         private Bitmap fPicture;
         private Bitmap fPictureDisp;
         private Rectangle fPodglad;
@@ -83,18 +91,18 @@ namespace ABStandardGraphicFilters
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "EmbossForm";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "Płaskorzeźba";
         }
 
-        public EmbossForm(EmbossFilter Parent, Bitmap Picture)
+        internal ScaleForm(Bitmap Picture, ScaleFilterHandler Filter, string NameKey, string NameDefault)
         {
             InitializeComponent();
             lmgr = LocalizationManager.Instance;
+            this.fNameKey = NameKey;
+            this.fNameDefault = NameDefault;
             LoadLanguage();
-            this.fParent = Parent;
+            this.fFilter = Filter;
             this.fPicture = Picture;
             int Szer = Math.Min(Picture.Width, 250);
             int Wys = Math.Min(Picture.Height, 250);
@@ -104,7 +112,7 @@ namespace ABStandardGraphicFilters
 
         private void LoadLanguage()
         {
-            Text = lmgr.GetValue("ImageFilters", "Emboss", "Płaskorzeźba");
+            Text = lmgr.GetValue("ImageFilters", fNameKey, fNameDefault);
             btnZatwierdz.Text = lmgr.GetValue("Common", "OK", "Zatwierdź");
             btnAnuluj.Text = lmgr.GetValue("Common", "Cancel", "Anuluj");
             lblSkala.Text = lmgr.GetValue("ImageFilters", "Scale", "Skala") + ":";
@@ -117,7 +125,7 @@ namespace ABStandardGraphicFilters
 
         private void SetFilter()
         {
-            fParent.FilterImage(fPicture, fPodglad, fPodglad.Size, out fPictureDisp, null, Skala);
+            fFilter(fPicture, fPodglad, fPodglad.Size, out fPictureDisp, null, Skala);
             pctImage.Image = fPictureDisp;
             label2.Text = Skala.ToString();
         }
@@ -136,5 +144,34 @@ namespace ABStandardGraphicFilters
         {
             SetFilter();
         }
+    }
+}
+
+namespace ABStandardGraphicFilters
+{
+    using System.Drawing;
+
+    /// <summary>
+    /// Dialog filtra "Rozmyj obraz".
+    /// </summary>
+    public class BlurForm : ScaleForm
+    {
+        public BlurForm(BlurFilter Parent, Bitmap Picture) : base(Picture, Parent.FilterImage, "Blur", "Rozmyj obraz") { }
+    }
+
+    /// <summary>
+    /// Dialog filtra "Wyostrz obraz".
+    /// </summary>
+    public class SharpenForm : ScaleForm
+    {
+        public SharpenForm(SharpenFilter Parent, Bitmap Picture) : base(Picture, Parent.FilterImage, "Sharpen", "Wyostrz obraz") { }
+    }
+
+    /// <summary>
+    /// Dialog filtra "Płaskorzeźba".
+    /// </summary>
+    public class EmbossForm : ScaleForm
+    {
+        public EmbossForm(EmbossFilter Parent, Bitmap Picture) : base(Picture, Parent.FilterImage, "Emboss", "Płaskorzeźba") { }
     }
 }
