@@ -456,7 +456,7 @@ namespace ABPatternFiles
 
                      // Write cells
                      // To preserve backward compatibility, we have to keep
-                     // the same cell types structures: 0..Normal, 1..Interlocked, 2..Flag
+                     // the same cell types structures: 0..FullStitch, 1..HalfStitchRight, 2..HalfStitchLeft
                      for (int gyCell = 0; gyCell < RPL.Height; gyCell++)
                      {
                         for (int gxCell = 0; gxCell < RPL.Width; gxCell++)
