@@ -24,7 +24,6 @@ namespace ABDesktopControls
 		/// The picture is drawn on the next paint, so a hidden preview costs nothing. Null clears it.
 		/// </summary>
 		public Pattern Pattern {
-			get { return fPattern; }
 			set {
 				fPattern = value;
 				if (fImage != null)

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CyneRa;
@@ -13,7 +12,6 @@ namespace ABDesktopControls
     /// </summary>
     public class SelectPatternSizeControl : UserControl
     {
-        private IContainer components;
         private GroupBox grbWymiary;
         private Label lblSzerokosc;
         private Label lblWysokosc;
@@ -35,15 +33,6 @@ namespace ABDesktopControls
         private LocalizationManager lmgr;
 
         public event ValueChangeEventHandler ValueChange;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {
@@ -163,31 +152,13 @@ namespace ABDesktopControls
         /// </summary>
         public int PatternWidth
         {
-            get
-            {
-                int val = 0;
-                try
-                {
-                    val = Convert.ToInt32(txtSzerokosc.Text);
-                }
-                catch { }
-                return val;
-            }
+            get { int val; int.TryParse(txtSzerokosc.Text, out val); return val; }
             set { txtSzerokosc.Text = value.ToString(); }
         }
 
         public int PatternHeight
         {
-            get
-            {
-                int val = 0;
-                try
-                {
-                    val = Convert.ToInt32(txtWysokosc.Text);
-                }
-                catch { }
-                return val;
-            }
+            get { int val; int.TryParse(txtWysokosc.Text, out val); return val; }
             set { txtWysokosc.Text = value.ToString(); }
         }
 
@@ -196,16 +167,7 @@ namespace ABDesktopControls
         /// </summary>
         public double FabricDensity
         {
-            get
-            {
-                double val = 0;
-                try
-                {
-                    val = Convert.ToDouble(txtKanwa.Text);
-                }
-                catch { }
-                return val;
-            }
+            get { double val; double.TryParse(txtKanwa.Text, out val); return val; }
         }
 
         public ABPatternSizeUnit PatternSizeUnit

@@ -124,17 +124,14 @@ namespace Seldalia
 
     public string OperationPackage
     {
-      get { return this.fOperationPackage; }
       set { this.fOperationPackage = value; }
     }
     public string OperationKey
     {
-      get { return this.fOperationKey; }
       set { this.fOperationKey = value; }
     }
     public string OperationDefault
     {
-      get { return this.fOperationDefault; }
       set { this.fOperationDefault = value; }
     }
 

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CyneRa;
@@ -13,22 +12,12 @@ namespace Seldalia
     /// </summary>
     internal class NewPatternForm : Form
     {
-        private IContainer components;
         private Button btnZatwierdz;
         private Button btnAnuluj;
         private ABDesktopControls.SelectPatternSizeControl sizeControl;
         private CheckBox chkRaster;
 
         private LocalizationManager lmgr;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

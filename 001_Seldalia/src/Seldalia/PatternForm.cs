@@ -18,8 +18,6 @@ namespace Seldalia
   /// </summary>
   internal partial class PatternForm : Form
   {
-    private bool fAllowHistoryChange = true;
-
     private string fOperationPackage = "";
     private string fOperationKey = "";
     private string fOperationDefault = "";
@@ -29,7 +27,6 @@ namespace Seldalia
     /// </summary>
     private bool fModified = true;
 
-    private PatternFormStatus fStatus = PatternFormStatus.Ready;
     private SelectedToolType fSelectedTool = SelectedToolType.Hand;
     private HandToolType fHandTool = HandToolType.None;
 
@@ -51,7 +48,7 @@ namespace Seldalia
       // Removed in FormClosing once the close is confirmed.
       this.cmgr.ApplicationLanguageChange += this.OnLanguageChange;
       this.fCurrentItem = new CurrentPatternItem(null);
-      this.fCurrentItem.HistoryChange += OnHistoryChange;
+      this.fCurrentItem.HistoryChange += SetDisplay;
       this.fCurrentItem.DisplayChange += SetDisplay;
       this.lmgr = LocalizationManager.Instance;
       this.LoadLanguage();
@@ -105,24 +102,27 @@ namespace Seldalia
       this.trybToolStripComboBox.Items.Add(this.lmgr.GetValue("MainLabels", "SymbolsOnlyBWLabel", "Symbole czarno-białe"));
       this.trybToolStripComboBox.Items.Add(this.lmgr.GetValue("MainLabels", "SimulationLabel", "Symulacja"));
       this.trybToolStripComboBox.SelectedIndex = tryb;
-      this.RefreshStatus();
+      this.SetStatus(PatternFormStatus.Ready);
+    }
+
+    private void SetStatus(PatternFormStatus Status)
+    {
+      if (Status == PatternFormStatus.Generating)
+      {
+        this.lblStatus.Text = this.lmgr.GetValue("MainLabels", "GeneratingLabel", "Generowanie");
+        this.Cursor = Cursors.WaitCursor;
+      }
+      else
+      {
+        this.lblStatus.Text = this.lmgr.GetValue("MainLabels", "ReadyLabel", "Gotowe");
+        this.Cursor = Cursors.Default;
+      }
+      this.statusStrip.Refresh();
     }
 
     private void OnLanguageChange()
     {
       this.LoadLanguage();
-    }
-
-    private void RefreshStatus()
-    {
-      if (this.fStatus == PatternFormStatus.Ready)
-      {
-        this.lblStatus.Text = this.lmgr.GetValue("MainLabels", "ReadyLabel", "Gotowe");
-      }
-      else
-      {
-        this.lblStatus.Text = this.lmgr.GetValue("MainLabels", "GeneratingLabel", "Generowanie wzoru");
-      }
     }
 
     public string OperationPackage
@@ -145,16 +145,6 @@ namespace Seldalia
     {
       get { return this.fModified; }
       set { this.fModified = value; }
-    }
-
-    public PatternFormStatus Status
-    {
-      get { return this.fStatus; }
-      set
-      {
-        this.fStatus = value;
-        this.RefreshStatus();
-      }
     }
 
     public Pattern Pattern
@@ -209,24 +199,14 @@ namespace Seldalia
       this.wklejToolStripMenuItem.Enabled = ((MainForm)this.ParentForm).CopyPasteManager.CanPaste;
     }
 
-    public void OnHistoryChange()
-    {
-      if (this.fAllowHistoryChange == true)
-      {
-        this.SetDisplay();
-      }
-    }
-
     /// <summary>
-    /// Records an operation of this window and refreshes the views as ToolForm does. The tool
-    /// window's views are refreshed only while this item is current: its handlers read the
-    /// current item.
+    /// Records an operation of this window, which HistoryChange rebinds, and refreshes the views
+    /// as ToolForm does. The tool window's views are refreshed only while this item is current:
+    /// its handlers read the current item.
     /// </summary>
     private void SaveOperation(string Package, string Key, string Default)
     {
-      this.fAllowHistoryChange = false;
       this.fCurrentItem.HistorySave(Package, Key, Default);
-      this.fAllowHistoryChange = true;
       if (((MainForm)this.ParentForm).CurrentItem == this.fCurrentItem)
       {
         this.fCurrentItem.RefreshPalette();
@@ -234,7 +214,6 @@ namespace Seldalia
         this.fCurrentItem.RefreshPreview();
         this.fCurrentItem.RefreshInfo();
       }
-      this.fCurrentItem.RefreshDisplay();
     }
 
     private void PatternForm_Activated(object sender, EventArgs e)
@@ -323,12 +302,18 @@ namespace Seldalia
 
     private void eksportujWzorToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      this.ExportImage(PatternImage.GetPatternImage(this.Pattern, this.fCurrentItem.RenderMode));
+      this.SetStatus(PatternFormStatus.Generating);
+      Bitmap image = PatternImage.GetPatternImage(this.Pattern, this.fCurrentItem.RenderMode);
+      this.SetStatus(PatternFormStatus.Ready);
+      this.ExportImage(image);
     }
 
     private void eksportujLegendeToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      this.ExportImage(PatternImage.GetPatternLegendImage(this.Pattern, this.fCurrentItem.RenderMode));
+      this.SetStatus(PatternFormStatus.Generating);
+      Bitmap image = PatternImage.GetPatternLegendImage(this.Pattern, this.fCurrentItem.RenderMode);
+      this.SetStatus(PatternFormStatus.Ready);
+      this.ExportImage(image);
     }
 
     /// <summary>
@@ -356,7 +341,7 @@ namespace Seldalia
 
     private void cofnijToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      // HistoryGoTo refreshes every view of the item, this window through OnHistoryChange.
+      // HistoryGoTo refreshes every view of the item, this window through HistoryChange.
       this.fCurrentItem.HistoryBack();
     }
 

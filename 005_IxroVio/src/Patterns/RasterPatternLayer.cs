@@ -46,10 +46,6 @@ namespace IxroVio.Patterns
 		/// </summary>
 		public override int this[int x, int y]
 		{
-			get
-			{
-				return GetValue(x, y);
-			}
 			set
 			{
 				if (fPattern != null && value >= 0 && value <= fPattern.fPaletteEntries.Count && GetCell(ref x, ref y))

@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using CyneRa;
 using IxroVio.Patterns;
@@ -68,7 +67,6 @@ namespace Seldalia.Controls
 
         public Pattern Pattern
         {
-            get { return fPattern; }
             set
             {
                 fPattern = value;

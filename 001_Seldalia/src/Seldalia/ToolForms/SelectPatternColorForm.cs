@@ -14,22 +14,12 @@ namespace Seldalia.ToolForms
     /// </summary>
     internal class SelectPatternColorForm : Form
     {
-        private System.ComponentModel.IContainer components;
         private Button btnZatwierdz;
         private Button btnAnuluj;
         private PatternPaletteView paletteView;
 
         private LocalizationManager lmgr;
         private CurrentPatternItem fCurrentItem;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {
