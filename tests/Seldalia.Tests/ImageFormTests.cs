@@ -39,6 +39,20 @@ public class ImageFormTests
         Assert.True(Field<ToolStripMenuItem>(form, "ponowToolStripMenuItem").Enabled);
     }
 
+    // Mono's MDI raises Deactivate from Closed, after the window has left its parent, as here.
+    [Fact]
+    public void ClosingAnImageWindowLeavesTheOthersOpen()
+    {
+        object main = New("Seldalia.MainForm");
+        MethodInfo add = main.GetType().GetMethod("AddImageForm");
+        Form a = (Form)add.Invoke(main, new object[] { new Bitmap(2, 2), "MainMenu", "ImportMenu", "Importuj" });
+        Form b = (Form)add.Invoke(main, new object[] { new Bitmap(2, 2), "MainMenu", "ImportMenu", "Importuj" });
+        Assert.NotEqual(IntPtr.Zero, b.Handle);
+        b.Closed += (s, e) => typeof(Form).GetMethod("OnDeactivate", Any).Invoke(b, new object[] { EventArgs.Empty });
+        b.Close();
+        Assert.False(a.IsDisposed);
+    }
+
     // The size control keeps the picture's proportions; the dialog's values make a pattern that size.
     [Fact]
     public void GeneratePatternDialogFeedsTheGeneratorThePictureProportions()

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ABDesktopControls;
@@ -70,7 +71,10 @@ public class PatternFormTests
         Assert.Equal(1, Shown(form)[1, 1]);
         for (int i = 0; i < 6; i++)
             Field<ToolStripButton>(form, "pomniejszToolStripButton").PerformClick();
-        Assert.Equal(0.1f, Field<PatternView>(form, "patternView").Zoom);
+        Assert.Equal(0.125f, Field<PatternView>(form, "patternView").Zoom);
+        for (int i = 0; i < 3; i++)
+            Field<ToolStripButton>(form, "powiekszToolStripButton").PerformClick();
+        Assert.Equal(1f, Field<PatternView>(form, "patternView").Zoom);
     }
 
     // A drag to the left and up starts the shape at the pressed cell; both end cells are covered.
@@ -106,6 +110,40 @@ public class PatternFormTests
         Assert.True(paste.Enabled);
         paste.PerformClick();
         Assert.Equal(new Size(3, 2), new Size(Shown(b).Layers[0].Width, Shown(b).Layers[0].Height));
+    }
+
+    // The resize dialog is closed with OK as it opens; undo then finds the chosen colour again.
+    [Fact]
+    public void UndoingAResizeKeepsTheChosenColour()
+    {
+        object form = Open(Main());
+        Call(form, "SetColor", 1);
+        Timer ok = new Timer { Interval = 50, Enabled = true };
+        ok.Tick += (s, e) => Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+        Field<ToolStripMenuItem>(form, "zmienWymiaryToolStripMenuItem").PerformClick();
+        ok.Dispose();
+        Field<ToolStripMenuItem>(form, "cofnijToolStripMenuItem").PerformClick();
+        Assert.Equal(1, Field<PatternColorToolStripButton>(form, "kolorToolStripButton").ColorIndex);
+    }
+
+    // A layer dragged onto another row is shown with its own thumbnail: row i has image i.
+    [Fact]
+    public void LayersDraggedToANewPlaceKeepTheirThumbnails()
+    {
+        Form main = (Form)Main();
+        object form = Open(main);
+        Shown(form).Layers.Add(new RasterPatternLayer("b", 0, 0, 2, 2));
+        Shown(form).Layers.Add(new RasterPatternLayer("c", 0, 0, 3, 3));
+        Call(form, "PatternForm_Activated", form, EventArgs.Empty);
+        Call(main, "ShowLayers");
+        PatternLayersView view = Field<PatternLayersView>(Field<Form>(main, "fToolForm"), "patternLayersView");
+        ListView list = Field<ListView>(view, "listView");
+        list.Items[2].Selected = true;
+        Point to = list.PointToScreen(new Point(list.Items[0].Bounds.X + 5, list.Items[0].Bounds.Y + 2));
+        Call(view, "listView_DragDrop", list, new DragEventArgs(null, 0, to.X, to.Y, DragDropEffects.Move, DragDropEffects.Move));
+        Assert.Equal("Auto", Shown(form).Layers[0].Name);
+        for (int i = 0; i < list.Items.Count; i++)
+            Assert.Equal(i, list.Items[i].ImageIndex);
     }
 
     [Fact]

@@ -605,8 +605,8 @@ namespace ABDesktopControls
                             newidest++;
                         }
 
-                        // The image list is not reordered, but the moved item keeps its own
-                        // ImageIndex, so its thumbnail stays with it.
+                        // The moved item keeps its own ImageIndex until LayerMove's handler
+                        // reloads the list.
                         this.listView.Items.Insert(newidest, source);
                         fPattern.Layers.Insert(newidest, layer);
                     }

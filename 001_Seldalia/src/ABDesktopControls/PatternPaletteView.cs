@@ -578,7 +578,7 @@ namespace ABDesktopControls
 									if (selectedIndex - 1 != existingIndex && selectedIndex != 0)
 									{
 										fPattern.PaletteEntries.Merge(existingIndex, selectedIndex - 1);
-										// Merge removes the merged entry, so an entry below the target moves it down.
+										// Merge removes the merged entry, so an entry before the target moves it up by one.
 										if (selectedIndex - 1 < existingIndex) existingIndex--;
 									}
 								}

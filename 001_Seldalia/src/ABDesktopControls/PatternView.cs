@@ -422,7 +422,7 @@ namespace ABDesktopControls
                 e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
 
                 // The grid is drawn after symbols and contours so it stays visible on top.
-                // Symbols_NoGrid skips both grid paths.
+                // Simulation skips both grid paths.
                 if (RenderMode != ABPatternRenderMode.Simulation)
                 {
                     Pen p = new Pen(Color.FromArgb(0,0,0),1 * fZoom);

@@ -241,7 +241,7 @@ namespace Seldalia
       this.Text = "Obraz";
       this.Deactivate += new System.EventHandler(this.ImageForm_Deactivate);
       this.Activated += new System.EventHandler(this.ImageForm_Activated);
-      this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ImageForm_FormClosed);
+      this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ImageForm_FormClosing);
       this.menuStrip1.ResumeLayout(false);
       this.menuStrip1.PerformLayout();
       this.statusStrip.ResumeLayout(false);

@@ -30,7 +30,7 @@ namespace Seldalia
     {
       InitializeComponent();
       this.cmgr = ConfigManager.Instance;
-      // Removed in FormClosed.
+      // Removed in FormClosing.
       this.cmgr.ApplicationLanguageChange += this.OnLanguageChange;
       this.fCurrentItem = new CurrentImageItem(null);
       this.fCurrentItem.HistoryChange += OnHistoryChange;
@@ -170,9 +170,12 @@ namespace Seldalia
       ((MainForm)this.ParentForm).CurrentItem = null;
     }
 
-    private void ImageForm_FormClosed(object sender, FormClosedEventArgs e)
+    private void ImageForm_FormClosing(object sender, FormClosingEventArgs e)
     {
       this.cmgr.ApplicationLanguageChange -= this.OnLanguageChange;
+      // Mono raises Deactivate only after the closed window has left its parent.
+      this.Deactivate -= this.ImageForm_Deactivate;
+      ((MainForm)this.ParentForm).CurrentItem = null;
     }
 
     private void cofnijToolStripMenuItem_Click(object sender, EventArgs e)

@@ -823,7 +823,14 @@ namespace Seldalia
     /// </summary>
     private void wInternecieToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-			System.Diagnostics.Process.Start("http://www.stitch-designer.example");
+      // A failure to start the browser is ignored, as for Help topics.
+      try
+      {
+        System.Diagnostics.Process.Start("http://www.stitch-designer.example");
+      }
+      catch
+      {
+      }
     }
 
     /// <summary>

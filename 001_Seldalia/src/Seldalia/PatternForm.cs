@@ -176,6 +176,8 @@ namespace Seldalia
       this.patternView.SelectedLayer = this.warstwaToolStripComboBox.LayerIndex;
       this.kolorToolStripButton.Pattern = this.fCurrentItem.Pattern;
       this.fCurrentItem.SelectedColor = this.kolorToolStripButton.ColorIndex;
+      // Edits made in the tool window reach the Info tab here.
+      this.fCurrentItem.RefreshInfo();
       // Index 0 is the oldest entry; redo needs a later one.
       this.cofnijToolStripMenuItem.Enabled = this.fCurrentItem.HistoryIndex >= 1;
       this.ponowToolStripMenuItem.Enabled = this.fCurrentItem.HistoryIndex <= this.fCurrentItem.HistoryCount - 2;
@@ -212,7 +214,6 @@ namespace Seldalia
         this.fCurrentItem.RefreshPalette();
         this.fCurrentItem.RefreshLayers();
         this.fCurrentItem.RefreshPreview();
-        this.fCurrentItem.RefreshInfo();
       }
     }
 
@@ -396,14 +397,14 @@ namespace Seldalia
         int kolor = this.fCurrentItem.SelectedColor;
         this.fCurrentItem.Pattern = ResizePattern(this.Pattern, sf.PatternWidth, sf.PatternHeight, sf.PatternX, sf.PatternY);
         this.SaveOperation("MainMenu", "ResizePatternMenu", "Zmień wymiary wzoru");
-        // The new palette entries have new Ids, so the colour is selected again by index.
         this.SetColor(kolor);
       }
     }
 
     /// <summary>
     /// A pattern has no setter for its size, so the resized pattern is a new one with the same
-    /// description and colours that takes over the layers, shifted by the old pattern's offset.
+    /// description that takes over the palette entries and the layers, shifted by the old pattern's
+    /// offset.
     /// </summary>
     internal static Pattern ResizePattern(Pattern Old, int Width, int Height, int X, int Y)
     {
@@ -418,7 +419,7 @@ namespace Seldalia
       p.PatternCreationDate = Old.PatternCreationDate;
       for (int i = 0; i < Old.PaletteEntries.Count; i++)
       {
-        p.PaletteEntries.Add(Old.PaletteEntries[i].ThreadColor);
+        p.PaletteEntries.Add(Old.PaletteEntries[i]);
       }
       // Add puts a layer on top, so the bottom layer goes first.
       for (int i = Old.Layers.Count - 1; i >= 0; i--)
@@ -488,8 +489,9 @@ namespace Seldalia
 
     private void pomniejszToolStripButton_Click(object sender, EventArgs e)
     {
-      // Below 0.1 a cell is 0 px wide and the view's mouse mapping divides by zero.
-      this.patternView.Zoom = Math.Max(this.patternView.Zoom / 2, 0.1f);
+      // Halving from 1 reaches 0.125, so zooming in returns to 1; far below it a cell is 0 px wide
+      // and the view's mouse mapping divides by zero.
+      this.patternView.Zoom = Math.Max(this.patternView.Zoom / 2, 0.125f);
     }
 
     private void trybToolStripComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -604,7 +606,8 @@ namespace Seldalia
       switch (this.fSelectedTool)
       {
         case SelectedToolType.FloodFill:
-          if (cl != null)
+          // Only a raster layer is filled.
+          if (cl is RasterPatternLayer)
           {
             // Layer cells are counted from the layer's X, Y.
             FloodFillGenerator.FloodFill(this.Pattern, this.warstwaToolStripComboBox.LayerIndex, this.fCurrentItem.SelectedColor, X - cl.X, Y - cl.Y);
@@ -619,6 +622,8 @@ namespace Seldalia
           EditTextForm ef = new EditTextForm(this.fCurrentItem);
           ef.Nazwa = LayerNames.GetUniqueLayerName(this.lmgr.GetValue("Common", "Text", "Tekst"), this.Pattern);
           ef.Kolor = this.fCurrentItem.SelectedColor;
+          // The dialog shows the font that a new text layer has.
+          ef.TextFont = new Font("Arial", 10);
           if (ef.ShowDialog() == DialogResult.OK)
           {
             TextPatternLayer tl = new TextPatternLayer(ef.Nazwa, ef.Tekst);

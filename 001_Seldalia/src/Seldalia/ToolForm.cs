@@ -462,10 +462,8 @@ namespace Seldalia
         /// <param name="Sender">Obiekt wywołujący zdarzenie.</param>
         private void patternLayersView_LayerMove(object Sender)
         {
-            // The item's refresh calls below may raise LayersChange. While this flag is off they
-            // do not reassign the layers view's pattern, which already shows the change the user
-            // just made.
-            OnLayersChangeEnabled = false;
+            // The item's refresh calls below raise LayersChange, which reloads the layers view, so
+            // each row gets its own layer's thumbnail again after the move.
 
             // The history entry is saved before the item refreshes its views. HistorySave runs for
             // any item type, but only a pattern item gets the refresh calls. A move does not call
@@ -477,8 +475,6 @@ namespace Seldalia
                 ((CurrentPatternItem)fCurrentItem).RefreshLayers();
                 ((CurrentPatternItem)fCurrentItem).RefreshPreview();
             }
-
-            OnLayersChangeEnabled = true;
         }
 
         /// <summary>

@@ -58,6 +58,13 @@ namespace IxroVio.Patterns
 			}
 		}
 		/// <summary>
+		/// Takes the entry over with its id, as a resized pattern takes over the old one's.
+		/// </summary>
+		public void Add(PaletteEntry Entry)
+		{
+			fList.Add(Entry);
+		}
+		/// <summary>
 		/// Layers are updated before the entry is dropped, so their colour references are shifted
 		/// while Index still refers to the entry being removed.
 		/// </summary>
