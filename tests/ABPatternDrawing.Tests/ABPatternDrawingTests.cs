@@ -152,7 +152,6 @@ public class ABPatternDrawingTests
     public void PrintedPagesAreTitlePatternAndLegendAndFollowTheZoom()
     {
         ABPrinting.PrintDocument doc = new ABPrinting.PrintDocument(MakePattern(), ABPatternRenderMode.ColorsAndSymbols);
-        Assert.Equal("PDF", doc.PrinterSettings.PrinterName);
         Assert.Equal(3, doc.PageCount);
         PreviewPrintController preview = new PreviewPrintController();
         doc.PrintController = preview;

@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using ABThreadPalettes;
 using CyneRa;
 using IxroVio.Threads;
-using Microsoft.Win32;
 using Xunit;
 
 public class ThreadPaletteFileTests
@@ -79,8 +79,8 @@ public class ThreadPaletteFileTests
 }
 
 /// <summary>
-/// ConfigManager reads its folders once; ThreadsPath points at a Threads folder made here,
-/// and the registry is restored at once (Mono's store is shared by the test runs of one HOME).
+/// ThreadsPath points at a Threads folder made here, in this process only: the test runs share one
+/// HOME, so the registry value it is read from would reach the other test processes.
 /// </summary>
 public class ManagerTests
 {
@@ -91,13 +91,7 @@ public class ManagerTests
         File.WriteAllText(Path.Combine(threads, "Demo.krd"), "#PROD\n000000|310|Black\n");
         File.WriteAllText(Path.Combine(threads, "notes.txt"), "not a palette");
         ThreadPaletteFileManager.SaveThreadPalette(new ThreadPalette("Sub"), Path.Combine(threads, "Sub", "Sub.nci"));
-        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Seldalia\5.0"))
-        {
-            object oldThreads = key.GetValue("ThreadsPath");
-            key.SetValue("ThreadsPath", threads);
-            Assert.Equal(threads, ConfigManager.Instance.ThreadsPath);
-            if (oldThreads == null) key.DeleteValue("ThreadsPath"); else key.SetValue("ThreadsPath", oldThreads);
-        }
+        typeof(ConfigManager).GetField("fThreadsPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ConfigManager.Instance, threads);
     }
 
     [Fact]

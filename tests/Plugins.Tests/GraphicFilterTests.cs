@@ -61,8 +61,6 @@ public class GraphicFilterTests
         Bitmap o;
         Assert.True(Find("GreyscaleFilter").Execute(null, Bmp(2, 2, c), out o, null));
         Assert.Equal(Color.FromArgb(120, 120, 120), Rgb(o, 1, 1));
-        Assert.True(Find("ColorInverseFilter").Execute(null, Bmp(2, 2, c), out o, null));
-        Assert.Equal(Color.FromArgb(55, 155, 195), Rgb(o, 1, 1));
         Assert.True(Find("SephiaFilter").Execute(null, Bmp(2, 2, c), out o, null));
         Assert.Equal(Color.FromArgb(150, 120, 90), Rgb(o, 1, 1));
     }

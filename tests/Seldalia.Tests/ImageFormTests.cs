@@ -4,10 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ABDesktopControls;
-using ABPatternGenerating;
 using IxroVio;
 using IxroVio.Patterns;
-using IxroVio.Threads;
 using Xunit;
 
 // The forms are internal to Seldalia.exe, so they are made and read through reflection.
@@ -53,16 +51,14 @@ public class ImageFormTests
         Assert.False(a.IsDisposed);
     }
 
-    // The size control keeps the picture's proportions; the dialog's values make a pattern that size.
+    // The dialog's defaults keep the picture's proportions; the pattern opens in its own window.
     [Fact]
-    public void GeneratePatternDialogFeedsTheGeneratorThePictureProportions()
+    public void GeneratedPatternOpensInAPatternWindowWithThePictureProportions()
     {
-        object g = New("Seldalia.GeneratePatternForm", 200, 100);
-        Assert.Equal(50, Prop(g, "PatternHeight"));
-        Assert.Equal(ABDitheringMode.FloydSteinberg, Prop(g, "DitheringMode"));
-        Pattern p = PatternGenerator.Generate(new Bitmap(200, 100), (byte)Prop(g, "AlphaThreshold"), (ThreadColorCollection)Prop(g, "ThreadColors"),
-            (int)Prop(g, "PatternWidth"), (int)Prop(g, "PatternHeight"), (int)Prop(g, "PatternColorCount"), (ABDitheringMode)Prop(g, "DitheringMode"),
-            (ABColorReductionMode)Prop(g, "ColorReductionMode"), (ABPatternSizeUnit)Prop(g, "PatternSizeUnit"), (double)Prop(g, "FabricDensity"), null);
+        Form main = (Form)New("Seldalia.MainForm");
+        object image = main.GetType().GetMethod("AddImageForm").Invoke(main, new object[] { new Bitmap(200, 100), "MainMenu", "ImportMenu", "Importuj" });
+        PatternFormTests.Answering(f => DialogResult.OK, Field<ToolStripMenuItem>(image, "generujWzorToolStripMenuItem").PerformClick);
+        Pattern p = (Pattern)Prop(main.MdiChildren.Single(f => f.GetType().Name == "PatternForm"), "Pattern");
         Assert.Equal(new Size(100, 50), new Size(p.Width, p.Height));
     }
 

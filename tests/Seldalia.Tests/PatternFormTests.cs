@@ -18,10 +18,10 @@ public class PatternFormTests
     const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
     static readonly Type Form = typeof(PatternView).Assembly.GetType("Seldalia.PatternForm");
 
-    static object Call(object o, string name, params object[] args) =>
+    internal static object Call(object o, string name, params object[] args) =>
         (o as Type ?? o.GetType()).GetMethod(name, Any).Invoke(o is Type ? null : o, args);
 
-    static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+    internal static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
 
     static object Hand(string name) => Enum.Parse(typeof(PatternView).Assembly.GetType("Seldalia.HandToolType"), name);
 
@@ -41,7 +41,15 @@ public class PatternFormTests
         return form;
     }
 
-    static object Main() => Activator.CreateInstance(typeof(PatternView).Assembly.GetType("Seldalia.MainForm"), true);
+    internal static object Main() => Activator.CreateInstance(typeof(PatternView).Assembly.GetType("Seldalia.MainForm"), true);
+
+    // Answers each modal dialog as it opens, with what Answer gives for it, while Body runs.
+    internal static void Answering(Func<System.Windows.Forms.Form, DialogResult> answer, Action body)
+    {
+        Timer t = new Timer { Interval = 50, Enabled = true };
+        t.Tick += (s, e) => Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = answer(f));
+        try { body(); } finally { t.Dispose(); }
+    }
 
     static Pattern Shown(object form) => (Pattern)Form.GetProperty("Pattern").GetValue(form);
 
@@ -118,10 +126,7 @@ public class PatternFormTests
     {
         object form = Open(Main());
         Call(form, "SetColor", 1);
-        Timer ok = new Timer { Interval = 50, Enabled = true };
-        ok.Tick += (s, e) => Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.OK);
-        Field<ToolStripMenuItem>(form, "zmienWymiaryToolStripMenuItem").PerformClick();
-        ok.Dispose();
+        Answering(f => DialogResult.OK, Field<ToolStripMenuItem>(form, "zmienWymiaryToolStripMenuItem").PerformClick);
         Field<ToolStripMenuItem>(form, "cofnijToolStripMenuItem").PerformClick();
         Assert.Equal(1, Field<PatternColorToolStripButton>(form, "kolorToolStripButton").ColorIndex);
     }
@@ -144,6 +149,45 @@ public class PatternFormTests
         Assert.Equal("Auto", Shown(form).Layers[0].Name);
         for (int i = 0; i < list.Items.Count; i++)
             Assert.Equal(i, list.Items[i].ImageIndex);
+    }
+
+    // Two colours changed into one already in the palette are merged into it: the shipped 310.
+    [Fact]
+    public void ToolWindowChangesColoursIntoOneAlreadyInThePalette()
+    {
+        Form main = (Form)Main();
+        object form = Open(main);
+        Pattern p = Shown(form);
+        p.PaletteEntries.Add(new ThreadColor("1", "A", 1, 1, 1));
+        p.PaletteEntries.Add(new ThreadColor("310", "DMC (HaftiX v.4)", 0, 0, 0));
+        ((RasterPatternLayer)p.Layers[0])[0, 0] = 2;
+        Call(form, "PatternForm_Activated", form, EventArgs.Empty);
+        Call(main, "ShowPalette");
+        PatternPaletteView view = Field<PatternPaletteView>(Field<Form>(main, "fToolForm"), "threadPaletteView");
+        Field<ListView>(view, "lsvPaleta").Items[1].Selected = true;
+        Field<ListView>(view, "lsvPaleta").Items[2].Selected = true;
+        Answering(f =>
+        {
+            Field<ListView>(Field<ThreadColorView>(f, "threadColorView"), "lsvPaleta").Items[0].Selected = true;
+            return DialogResult.OK;
+        }, Field<ToolStripMenuItem>(view, "zmienKolorToolStripMenuItem").PerformClick);
+        Assert.Equal(1, Shown(form).PaletteEntries.Count);
+        Assert.Equal(1, Shown(form)[0, 0]);
+    }
+
+    [Fact]
+    public void ToolWindowMergesAllLayersIntoOne()
+    {
+        Form main = (Form)Main();
+        object form = Open(main);
+        Shown(form).Layers.Add(new RasterPatternLayer("b", 1, 1, 2, 2));
+        ((RasterPatternLayer)Shown(form).Layers[0])[0, 0] = 1;
+        Call(form, "PatternForm_Activated", form, EventArgs.Empty);
+        Call(main, "ShowLayers");
+        PatternLayersView view = Field<PatternLayersView>(Field<Form>(main, "fToolForm"), "patternLayersView");
+        Answering(f => DialogResult.Yes, () => Call(view, "połączWarstwyToolStripMenuItem_Click", view, EventArgs.Empty));
+        Assert.Equal(1, Shown(form).Layers.Count);
+        Assert.Equal(1, Shown(form)[1, 1]);
     }
 
     [Fact]

@@ -1,11 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ABDesktopControls;
+using ABPatternFiles;
+using ABThreadPalettes;
 using CyneRa;
 using IxroVio;
 using IxroVio.Patterns;
+using IxroVio.Threads;
 using Xunit;
 
 // The program's start, its resources and small dialogs; its classes are internal, so reflection.
@@ -19,16 +25,39 @@ public class StartTests
 
     static object Field(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
 
+    // Cancelling the activation runs the demo version, which opens the file it was started with.
     [Fact]
-    public void FormsReadTheirIconsImagesAndImageLists()
+    public void CancelledActivationStartsTheDemoWithTheGivenFile()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".nci");
+        ThreadPalette palette = new ThreadPalette("Start");
+        palette.ThreadColors.Add(new ThreadColor("321", "DMC", 199, 43, 59));
+        ThreadPaletteFileManager.SaveThreadPalette(palette, file);
+        Form main = (Form)New("Seldalia.MainForm", file);
+        List<Form> asked = new List<Form>();
+        PatternFormTests.Answering(f => { asked.Add(f); return DialogResult.Cancel; }, main.Show);
+        Assert.Equal(new[] { "ActivateForm", "MessageBoxForm" }, asked.Distinct().Select(f => f.GetType().Name));
+        Assert.Equal("PaletteForm", main.MdiChildren.Single().GetType().Name);
+        main.Close();
+    }
+
+    // File > Open gives each file its window by its extension; an unknown one gets a message.
+    [Fact]
+    public void OpenedFilesGetTheirWindowsAndAnUnknownOneAMessage()
     {
         Form main = (Form)New("Seldalia.MainForm");
-        Assert.NotNull(main.Icon);
-        Assert.Equal(6, ((ImageList)Field(Field(main, "fToolForm"), "imageList1")).Images.Count);
-        Assert.NotNull(((Form)New("Seldalia.PaletteForm")).Icon);
-        object item = New("Seldalia.CurrentPatternItem", new Pattern(4, 4));
-        Assert.NotNull(((Button)Field(New("Seldalia.ToolForms.EditShapeForm", item), "btnKolor")).Image);
-        Assert.NotNull(((Button)Field(New("Seldalia.ToolForms.EditTextForm", item), "btnKolor")).Image);
+        string hkp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".hkp");
+        string txt = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
+        ABPatternFileManager.SavePattern(new Pattern(4, 4), hkp);
+        File.WriteAllText(txt, "not a pattern");
+        List<Form> asked = new List<Form>();
+        PatternFormTests.Answering(f => { asked.Add(f); return DialogResult.OK; }, () =>
+        {
+            PatternFormTests.Call(main, "OpenFile", hkp);
+            PatternFormTests.Call(main, "OpenFile", txt);
+        });
+        Assert.Equal("PatternForm", main.MdiChildren.Single().GetType().Name);
+        Assert.Equal("MessageBoxForm", asked.Distinct().Single().GetType().Name);
     }
 
     [Fact]
