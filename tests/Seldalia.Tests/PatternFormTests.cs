@@ -143,10 +143,10 @@ public class PatternFormTests
         Call(main, "ShowLayers");
         PatternLayersView view = Field<PatternLayersView>(Field<Form>(main, "fToolForm"), "patternLayersView");
         ListView list = Field<ListView>(view, "listView");
-        list.Items[2].Selected = true;
-        Point to = list.PointToScreen(new Point(list.Items[0].Bounds.X + 5, list.Items[0].Bounds.Y + 2));
+        list.Items[0].Selected = true;
+        Point to = list.PointToScreen(new Point(list.Items[2].Bounds.X + 5, list.Items[2].Bounds.Y + 2));
         Call(view, "listView_DragDrop", list, new DragEventArgs(null, 0, to.X, to.Y, DragDropEffects.Move, DragDropEffects.Move));
-        Assert.Equal("Auto", Shown(form).Layers[0].Name);
+        Assert.Equal("c", Shown(form).Layers[2].Name);
         for (int i = 0; i < list.Items.Count; i++)
             Assert.Equal(i, list.Items[i].ImageIndex);
     }

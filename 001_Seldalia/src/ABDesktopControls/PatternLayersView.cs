@@ -594,21 +594,14 @@ namespace ABDesktopControls
                         this.listView.Items.Remove(source);
                         fPattern.Layers.Remove(isource);
 
-                        // The destination index is read again after the removal, because it drops
-                        // by one when the source was above it; adding one then places the item
-                        // after the target. Example: moving 1 onto 3 removes 1, the target moves
-                        // to 2, and the item is reinserted at 3.
-                        int newidest = destinationItem.Index;
-
-                        if (isource < idest)
-                        {
-                            newidest++;
-                        }
-
-                        // The moved item keeps its own ImageIndex until LayerMove's handler
-                        // reloads the list.
-                        this.listView.Items.Insert(newidest, source);
-                        fPattern.Layers.Insert(newidest, layer);
+                        // The item takes the target's old index: after the removal the target has
+                        // moved up by one when the source was above it, so the item lands after it.
+                        // Example: moving 1 onto 3 removes 1, the target moves to 2, and the item
+                        // is reinserted at 3. The index is the one read before the removal, since
+                        // Mono renumbers the items only at EndUpdate. The moved item keeps its own
+                        // ImageIndex until LayerMove's handler reloads the list.
+                        this.listView.Items.Insert(idest, source);
+                        fPattern.Layers.Insert(idest, layer);
                     }
 
                     if (this.LayerMove != null)
