@@ -464,7 +464,6 @@ namespace Seldalia
         {
             // The item's refresh calls below raise LayersChange, which reloads the layers view, so
             // each row gets its own layer's thumbnail again after the move.
-
             // The history entry is saved before the item refreshes its views. HistorySave runs for
             // any item type, but only a pattern item gets the refresh calls. A move does not call
             // RefreshDisplay, unlike the other layer operations.
