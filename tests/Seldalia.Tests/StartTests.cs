@@ -60,6 +60,29 @@ public class StartTests
         Assert.Equal("MessageBoxForm", asked.Distinct().Single().GetType().Name);
     }
 
+    // Settings: the chosen language renames the menus at once, and the stitch count is kept.
+    [Fact]
+    public void SettingsSwitchTheLanguageAndKeepTheStitchCount()
+    {
+        object main = New("Seldalia.MainForm");
+        try
+        {
+            PatternFormTests.Answering(f =>
+            {
+                ComboBox language = (ComboBox)Field(f, "cmbJezyk");
+                language.SelectedIndex = language.FindStringExact("English");
+                ((TextBox)Field(f, "txtLiczbaOczek")).Text = "1500";
+                return DialogResult.OK;
+            }, ((ToolStripMenuItem)Field(main, "ustawieniaToolStripMenuItem")).PerformClick);
+            Assert.Equal("File", ((ToolStripMenuItem)Field(main, "plikToolStripMenuItem")).Text);
+            Assert.Equal(1500, ConfigManager.Instance.StitchesPerThread);
+        }
+        finally
+        {
+            ConfigManager.Instance.ApplicationLanguage = "POL";
+        }
+    }
+
     [Fact]
     public void SplashClosesItself()
     {
