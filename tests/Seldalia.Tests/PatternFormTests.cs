@@ -223,4 +223,19 @@ public class PatternFormTests
         Call(Form, "MoveHand", s, Hand("ResizeL"), -1, 0);
         Assert.Equal(new Rectangle(1, 2, -4, 2), new Rectangle(s.X, s.Y, s.Width, s.Height));
     }
+
+    // A pattern edited after another kind of window became current leaves the tool window alone.
+    [Fact]
+    public void ToolWindowFollowsOnlyTheCurrentWindow()
+    {
+        Form main = (Form)Main();
+        object form = Open(main);
+        Call(form, "PatternForm_Activated", form, EventArgs.Empty);
+        Field<ToolStripMenuItem>(main, "nowyZestawToolStripMenuItem").PerformClick();
+        Form palette = main.MdiChildren.Single(f => f.GetType().Name == "PaletteForm");
+        Call(palette, "PaletteForm_Activated", palette, EventArgs.Empty);
+        Call(form, "SetColor", 1);
+        Drag(form, 2, 1, 1, 2, 1);
+        Assert.Equal(1, Shown(form)[2, 1]);
+    }
 }

@@ -128,6 +128,21 @@ namespace Seldalia
                 tabNarzedzia.Visible = false;
                 tabNarzedzia.TabPages.Clear();
 
+                // The previous item is unhooked first: its handlers read the current item, and
+                // they would pile up each time the item is assigned again.
+                if (fCurrentItem != null)
+                {
+                    fCurrentItem.HistoryChange -= new HistoryChangeEventHandler(OnHistoryChange);
+
+                    if (fCurrentItem is CurrentPatternItem)
+                    {
+                        ((CurrentPatternItem)fCurrentItem).PaletteChange -= new CurrentPatternItemChangeEventHandler(OnPaletteChange);
+                        ((CurrentPatternItem)fCurrentItem).LayersChange -= new CurrentPatternItemChangeEventHandler(OnLayersChange);
+                        ((CurrentPatternItem)fCurrentItem).PreviewChange -= new CurrentPatternItemChangeEventHandler(OnPreviewChange);
+                        ((CurrentPatternItem)fCurrentItem).InfoChange -= new CurrentPatternItemChangeEventHandler(OnInfoChange);
+                    }
+                }
+
                 // The field is set before RefreshHistory so that the list reflects the new item. A
                 // null item leaves the list empty.
                 fCurrentItem = value;
