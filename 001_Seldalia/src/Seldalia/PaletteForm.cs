@@ -316,13 +316,13 @@ namespace Seldalia
 
     /// <summary>
     /// Returns true only when the file was written. This clears the modified flag, which lets
-    /// FormClosing go ahead. A name of only spaces or a palette with no colours is refused with a
-    /// warning.
+    /// FormClosing go ahead. A missing palette, a name of only spaces or a palette with no colours is
+    /// refused with a warning.
     /// </summary>
     public bool SavePaletteToFile()
     {
       bool ret = false;
-      if (ThreadPalette.PaletteName.Trim() != "")
+      if (ThreadPalette != null && ThreadPalette.PaletteName.Trim() != "")
       {
         if (ThreadPalette.ThreadColors.Count > 0)
         {
@@ -343,6 +343,7 @@ namespace Seldalia
                 MessageBox.Show(this.lmgr.GetValue("CommonMessages", "SavingFailedInfo", "Zapisywanie pliku nie powiodło się"), "Seldalia", MessageBoxButtons.OK, MessageBoxIcon.Error);
               }
             }
+            sd.Dispose();
           }
         }
         else
@@ -476,6 +477,7 @@ namespace Seldalia
             }
           }
         }
+        cf.Dispose();
       }
     }
 
@@ -503,6 +505,7 @@ namespace Seldalia
           }
         }
       }
+      cf.Dispose();
     }
 
     private void dodajListaToolStripButton_Click(object sender, EventArgs e)
@@ -531,6 +534,7 @@ namespace Seldalia
           }
         }
       }
+      sf.Dispose();
     }
 
     private void tpEdit_ColorDoubleClick(object Sender, ThreadColor Color)
@@ -562,6 +566,7 @@ namespace Seldalia
             }
           }
         }
+        cf.Dispose();
       }
     }
 
@@ -582,6 +587,7 @@ namespace Seldalia
           MessageBox.Show(LocalizationManager.Instance.GetValue("CommonMessages", "CantFindColorInfo", "Nie znaleziono żadnego koloru"), "Seldalia", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
       }
+      ff.Dispose();
     }
 
     private void znajdzKolorToolStripMenuItem_Click(object sender, EventArgs e)
@@ -600,6 +606,7 @@ namespace Seldalia
           MessageBox.Show(LocalizationManager.Instance.GetValue("CommonMessages", "CantFindColorInfo", "Nie znaleziono żadnego koloru"), "Seldalia", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
       }
+      ff.Dispose();
     }
 
     /// <summary>
