@@ -692,6 +692,7 @@ namespace Seldalia
         // A new pattern is marked modified from the start.
         AddPatternForm(lPattern, "MainMenu", "NewPatternMenu", "Nowy wzór", true);
       }
+      lNewPatternForm.Dispose();
     }
 
     private void CreateNewThreadPalette()
@@ -805,6 +806,7 @@ namespace Seldalia
           cmgr.StitchesPerThread = lPreferencesForm.StitchesPerThread;
         }
       }
+      lPreferencesForm.Dispose();
     }
 
     /// <summary>
@@ -815,6 +817,7 @@ namespace Seldalia
     {
       AboutForm lAboutForm = new AboutForm();
       lAboutForm.ShowDialog();
+      lAboutForm.Dispose();
     }
 
     /// <summary>

@@ -39,6 +39,7 @@ namespace Seldalia
                         CurrentItem.RefreshPreview();
                         CurrentItem.RefreshDisplay();
                     }
+                    Ef.Dispose();
                 }
                 else if (Layer is RasterPatternLayer)
                 {
@@ -56,6 +57,7 @@ namespace Seldalia
                         CurrentItem.RefreshPreview();
                         CurrentItem.RefreshDisplay();
                     }
+                    Ef.Dispose();
                 }
                 else if (Layer is TextPatternLayer)
                 {
@@ -79,6 +81,7 @@ namespace Seldalia
                         CurrentItem.RefreshPreview();
                         CurrentItem.RefreshDisplay();
                     }
+                    Ef.Dispose();
                 }
                 else if (Layer is ContoursPatternLayer)
                 {
@@ -96,6 +99,7 @@ namespace Seldalia
                         CurrentItem.RefreshPreview();
                         CurrentItem.RefreshDisplay();
                     }
+                    Ef.Dispose();
                 }
                 else
                 {
@@ -112,6 +116,7 @@ namespace Seldalia
                         CurrentItem.RefreshPreview();
                         CurrentItem.RefreshDisplay();
                     }
+                    Ef.Dispose();
 
                 }
             }

@@ -30,6 +30,7 @@ namespace Seldalia.ToolForms
             InitializeComponent();
             lmgr = CyneRa.LocalizationManager.Instance;
             LoadLanguage();
+            SetButtons();
         }
 
         private void LoadLanguage()

@@ -450,6 +450,7 @@ namespace Seldalia.ToolForms
             if (frm.ShowDialog() == DialogResult.OK) {
                 btnKolor.ColorIndex = frm.SelectedColor;
             }
+            frm.Dispose();
         }
 
         private void btnKolorWypelnienia_Click(object sender, EventArgs e)
@@ -461,6 +462,7 @@ namespace Seldalia.ToolForms
             if (frm.ShowDialog() == DialogResult.OK) {
                 btnKolorWypelnienia.ColorIndex = frm.SelectedColor;
             }
+            frm.Dispose();
         }
 
         /// <summary>

@@ -437,6 +437,7 @@ namespace Seldalia.ToolForms
 			
 			if (frmSelectColor.ShowDialog() == DialogResult.OK)
 				btnKolor.ColorIndex = frmSelectColor.SelectedColor;
+			frmSelectColor.Dispose();
 		}
 
 		/// <summary>
@@ -483,6 +484,7 @@ namespace Seldalia.ToolForms
 			
 			if (fDlg.ShowDialog() == DialogResult.OK)
 				TextFont = fDlg.Font;
+			fDlg.Dispose();
 		}
 	}
 }
