@@ -96,21 +96,23 @@ namespace ABStandardGraphicFilters
                     ns = Math.Pow(2, (double)Nasycenie / 100);
 
                     double ccH = Odcien;
-                    // Brightness, in hundredths, raises v and lowers s by the same amount. Only v
-                    // is clamped to 0..1.
+                    // Brightness, in hundredths, raises v and lowers s by the same amount. A grey
+                    // has no hue, so its s stays 0. Both are clamped to 0..1.
                     double ccJ = Jasnosc / 100;
 
                     RGB2HSV(r, g, b, out h, out s, out v);
                     h = h + ccH;
-                    s = s * ns - ccJ;
+                    if (s > 0) { s = s * ns - ccJ; }
                     v = v + ccJ;
+                    if (s > 1) { s = 1; }
+                    if (s < 0) { s = 0; }
                     if (v > 1) { v = 1; }
                     if (v < 0) { v = 0; }
 
                     HSV2RGB(h, s, v, out r, out g, out b);
 
-                    // s can leave 0..1 after the adjustment, so HSV2RGB can return values outside
-                    // 0..255. Clamping keeps the byte casts from wrapping.
+                    // With s and v in 0..1 HSV2RGB stays within 0..255; clamping still keeps the
+                    // byte casts from wrapping.
                     if (r < 0) { r = 0; }
                     if (r > 255) { r = 255; }
                     if (g < 0) { g = 0; }

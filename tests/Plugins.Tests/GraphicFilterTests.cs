@@ -71,6 +71,10 @@ public class GraphicFilterTests
         Bitmap grey = Bmp(9, 9, Color.FromArgb(100, 100, 100));
         Assert.Equal(Color.FromArgb(164, 164, 164), Rgb(Filter("BrightnessContrastFilter", grey, null, null, 50.0, 0.0), 4, 4));
         Assert.Equal(Color.FromArgb(0, 255, 0), Rgb(Filter("HueSaturationFilter", Bmp(2, 2, Color.Red), null, null, 120.0, 0.0, 0.0), 1, 1));
+        // Brightness leaves a grey grey; doubled saturation keeps a full colour's hue.
+        Assert.Equal(Color.FromArgb(151, 151, 151), Rgb(Filter("HueSaturationFilter", grey, null, null, 0.0, 0.0, 20.0), 4, 4));
+        Assert.Equal(Color.FromArgb(48, 48, 48), Rgb(Filter("HueSaturationFilter", grey, null, null, 0.0, 0.0, -20.0), 4, 4));
+        Assert.Equal(Color.FromArgb(255, 128, 0), Rgb(Filter("HueSaturationFilter", Bmp(2, 2, Color.FromArgb(255, 128, 0)), null, null, 0.0, 100.0, 0.0), 1, 1));
         Assert.Equal(Color.FromArgb(255, 100, 0), Rgb(Filter("ColorBalanceFilter", grey, null, null, 100.0, 0.0, -100.0), 4, 4));
         Bitmap oval = Filter("OvalFrameFilter", grey, null, null, 0.0, 0.0, 0.0, 0.0, Color.Blue);
         Assert.Equal(Color.Blue.ToArgb(), oval.GetPixel(0, 0).ToArgb());
