@@ -207,6 +207,7 @@ namespace ABStandardGraphicFilters
 			// Both bitmaps must be unlocked before the caller uses PictureOut.
 			PictureOut.UnlockBits(PicOut);
 			iwejsc.UnlockBits(PicIn);
+			iwejsc.Dispose();
 		} //FilterImage
 	} //BlurFilter
 } //ABStandardGraphicFilters

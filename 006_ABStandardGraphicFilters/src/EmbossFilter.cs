@@ -233,6 +233,7 @@ namespace ABStandardGraphicFilters
             // uses it.
             PictureOut.UnlockBits(PictureOutData);
             tTemp.UnlockBits(tTempData);
+            tTemp.Dispose();
         }
         
     } // public class EmbossFilter : GraphicFilter

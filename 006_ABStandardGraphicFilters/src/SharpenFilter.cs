@@ -269,6 +269,7 @@ namespace ABStandardGraphicFilters
             // unlocked.
             PictureOut.UnlockBits(bmDataOut);
             bmp.UnlockBits(bmData);
+            bmp.Dispose();
 
             #endregion
         }
