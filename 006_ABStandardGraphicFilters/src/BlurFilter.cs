@@ -199,7 +199,7 @@ namespace ABStandardGraphicFilters
 					if (ProgressHandler != null)
 					{
 						double wk;
-						wk = (double)i / (double)PictureIn.Height * 100d;
+						wk = (double)i / (double)HeightInPixelsOut * 100d;
 						ProgressHandler(wk);
 					}
 				}

@@ -224,7 +224,7 @@ namespace ABStandardGraphicFilters
                 {
                     // Progress is the share of rows already done, so the last row reports just
                     // under 100.
-                    double tProgress = (double)i / (double)PictureIn.Height * 100.0;
+                    double tProgress = (double)i / (double)PictureOut.Height * 100.0;
                     ProgressHandler(tProgress);
                 }
             } // for i

@@ -256,9 +256,9 @@ namespace ABStandardGraphicFilters
 
                 if (ProgressHandler != null)
                 {
-                    // Based on the input height. With equal sizes, the last row reports
+                    // Based on the output height, as the loop is. The last row reports
                     // (H-1)/H·100, e.g. 99.5 for 200 rows, and Execute sends the final 100.
-                    double PercentDone = (double)y / (double)PictureIn.Height * 100.0;
+                    double PercentDone = (double)y / (double)PictureOut.Height * 100.0;
                     ProgressHandler(PercentDone);
                 }
 
