@@ -70,6 +70,7 @@ namespace ABStandardGraphicFilters
 					out PictureOut, ProgressHandler, MyForm.Skala);
 				IsOK = true;
 			}
+			MyForm.Dispose();
 			if (ProgressHandler != null) ProgressHandler(100);
 			return IsOK;
 		} //Execute

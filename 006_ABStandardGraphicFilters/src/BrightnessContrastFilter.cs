@@ -95,6 +95,8 @@ namespace ABStandardGraphicFilters
                     FilterImage(PictureIn, out PictureOut, ProgressHandler, form.Jasnosc, form.Kontrast);
                     ret = true;
                 }
+                form.Dispose();
+                tPictureInSmall.Dispose();
                 // pokazanie postępu przetwarzania
                 if (ProgressHandler != null)
                     ProgressHandler(100.0);

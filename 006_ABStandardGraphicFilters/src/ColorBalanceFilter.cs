@@ -56,6 +56,7 @@ namespace ABStandardGraphicFilters
 				FilterImage(PictureIn, out PictureOut, ProgressHandler, MyForm.Czerwony, MyForm.Zielony, MyForm.Niebieski);
 				IsOK = true;
 			}
+			MyForm.Dispose();
 			if (ProgressHandler != null) ProgressHandler(100);
 			return IsOK;
 		} //Execute

@@ -56,6 +56,7 @@ namespace ABStandardGraphicFilters
                 FilterImage(PictureIn, out PictureOut, frmPic.ZLewej, frmPic.ZPrawej, frmPic.ZGory, frmPic.ZDolu);
                 Wykonano = true;
             }
+            frmPic.Dispose();
             if (ProgressHandler != null) ProgressHandler(100);
             return Wykonano;
         }

@@ -82,6 +82,7 @@ namespace ABStandardGraphicFilters
                     FilterImage(PictureIn, new Rectangle(0, 0, PictureIn.Width, PictureIn.Height), new Size(PictureIn.Width, PictureIn.Height), out PictureOut, ProgressHandler, form.Skala);
                     ret = true;
                 }
+                form.Dispose();
                 // pokazanie postępu przetwarzania
                 if (ProgressHandler != null)
                     ProgressHandler(100.0);

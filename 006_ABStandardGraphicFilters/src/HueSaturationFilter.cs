@@ -45,6 +45,8 @@ namespace ABStandardGraphicFilters
                     FilterImage(PictureIn, out PictureOut, ProgressHandler, form.Odcien, form.Nasycenie, form.Jasnosc);
                     result = true;
                 }
+                form.Dispose();
+                PicturePreview.Dispose();
 
                 // This is sent even when the dialog is cancelled, which also returns false with
                 // PictureOut null.

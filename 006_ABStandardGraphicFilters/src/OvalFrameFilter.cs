@@ -80,6 +80,8 @@ namespace ABStandardGraphicFilters
 					MyForm.PrzesuniecieY, MyForm.Kolor);
 				IsOK = true;
 			}
+			MyForm.Dispose();
+			PicPodgl.Dispose();
 			if (ProgressHandler != null) ProgressHandler(100);
 			return IsOK;
 		} //Execute

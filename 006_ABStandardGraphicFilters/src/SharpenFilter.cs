@@ -60,6 +60,7 @@ namespace ABStandardGraphicFilters
                          frmPic.Skala);
                     Wykonano = true;
                 }
+                frmPic.Dispose();
 
                 // Sent on cancel too, so a progress display always ends at 100.
                 if (ProgressHandler != null) ProgressHandler(100);
