@@ -286,8 +286,10 @@ namespace ABStandardGraphicFilters
 		{
 			// This runs on every scroll event and replaces the preview bitmap with a new one. A
 			// null handler means the preview reports no progress.
+			Bitmap Poprzedni = fPictureDisp;
 			fParent.FilterImage(fPicture, out fPictureDisp, null, Czerwony, Zielony, Niebieski);
 			pctImage.Image = fPictureDisp;
+			if (Poprzedni != null) Poprzedni.Dispose();
 			// label2, label3 and label5 show the red, green and blue values in that order.
 			label2.Text = Czerwony.ToString();
 			label3.Text = Zielony.ToString();

@@ -368,8 +368,10 @@ namespace ABStandardGraphicFilters
         {
             // The preview is always recomputed from the untouched fPicture, so slider moves never
             // accumulate. The four labels then echo the slider values, e.g. "25".
+            Bitmap Poprzedni = fPictureDisp;
             fParent.FilterImage(fPicture, out fPictureDisp, ZLewej, ZPrawej, ZGory, ZDolu);
             pctImage.Image = fPictureDisp;
+            if (Poprzedni != null) Poprzedni.Dispose();
             label2.Text = ZLewej.ToString();
             label3.Text = ZPrawej.ToString();
             label5.Text = ZGory.ToString();

@@ -311,8 +311,10 @@ namespace ABStandardGraphicFilters
         /// </summary>
         private void SetFilter()
         {
+            Bitmap Poprzedni = fPictureDisp;
             fParent.FilterImage(fPicture, out fPictureDisp, null, Szerokosc, Wysokosc, PrzesuniecieX, PrzesuniecieY, Kolor);
             pctImage.Image = fPictureDisp;
+            if (Poprzedni != null) Poprzedni.Dispose();
             label2.Text = Szerokosc.ToString();
             label3.Text = Wysokosc.ToString();
             label5.Text = PrzesuniecieX.ToString();
@@ -351,6 +353,7 @@ namespace ABStandardGraphicFilters
                 panel1.BackColor = cd.Color;
                 SetFilter();
             }
+            cd.Dispose();
         }
     }
 }

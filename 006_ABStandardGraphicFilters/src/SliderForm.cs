@@ -104,7 +104,9 @@ namespace ABStandardGraphicFilters
 
         protected void SetFilter()
         {
+            Image Poprzedni = pctImage.Image;
             pctImage.Image = Preview();
+            if (Poprzedni != null) Poprzedni.Dispose();
             for (int i = 0; i < fSuwaki.Count; i++)
                 fWartosci[i].Text = fSuwaki[i].Value.ToString();
         }
