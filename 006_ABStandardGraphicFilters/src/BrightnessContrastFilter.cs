@@ -73,12 +73,12 @@ namespace ABStandardGraphicFilters
                 if ((double)PictureIn.Width / (double)(PictureIn.Height) >= 1.0)
                 {
                     tWidth = 250;
-                    tHeight = (int)((double)tWidth * (double)(PictureIn.Height) / PictureIn.Width);
+                    tHeight = Math.Max(1, (int)((double)tWidth * (double)(PictureIn.Height) / PictureIn.Width));
                 }
                 else
                 {
                     tHeight = 250;
-                    tWidth = (int)((double)tHeight * (double)(PictureIn.Width) / PictureIn.Height);
+                    tWidth = Math.Max(1, (int)((double)tHeight * (double)(PictureIn.Width) / PictureIn.Height));
                 }
                 // The dialog works only on this small copy. The full picture is processed only
                 // after OK.

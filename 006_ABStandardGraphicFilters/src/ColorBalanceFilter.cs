@@ -41,12 +41,12 @@ namespace ABStandardGraphicFilters
 			if ((float)PictureIn.Width / (float)PictureIn.Height >= 1.0)
 			{
 				Szer = 250;
-				Wys = (int)((double)Szer * (double)PictureIn.Height/(double)PictureIn.Width);
+				Wys = Math.Max(1, (int)((double)Szer * (double)PictureIn.Height/(double)PictureIn.Width));
 			}
 			else
 			{
 				Wys = 250;
-				Szer = (int)((double)Wys * (double)PictureIn.Width/(double)PictureIn.Height);
+				Szer = Math.Max(1, (int)((double)Wys * (double)PictureIn.Width/(double)PictureIn.Height));
 			}
 			ColorBalanceForm MyForm = new ColorBalanceForm(this, new Bitmap(PictureIn, new Size(Szer, Wys)));
 			MyForm.Owner = OwnerForm;

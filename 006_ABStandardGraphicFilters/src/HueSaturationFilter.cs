@@ -28,12 +28,12 @@ namespace ABStandardGraphicFilters
                 if ((PictureIn.Width / PictureIn.Height) >= 1)
                 {
                     width = 250;
-                    height = (int)((double)width * PictureIn.Height / PictureIn.Width);
+                    height = Math.Max(1, (int)((double)width * PictureIn.Height / PictureIn.Width));
                 }
                 else
                 {
                     height = 250;
-                    width = (int)((double)height * PictureIn.Width / PictureIn.Height);
+                    width = Math.Max(1, (int)((double)height * PictureIn.Width / PictureIn.Height));
                 }
                 Bitmap PicturePreview = new Bitmap(PictureIn, new Size(width, height));
                 
