@@ -496,6 +496,7 @@ namespace CyneRa
                     {
                         RegistryKey krk = Registry.CurrentUser.CreateSubKey(subname);
                         krk.SetValue("StitchesPerThread", this.fStitchesPerThread.ToString());
+                        krk.Close();
                     }
                     catch
                     {
@@ -573,6 +574,7 @@ namespace CyneRa
                     {
                         RegistryKey krk = Registry.CurrentUser.CreateSubKey(subname);
                         krk.SetValue("Language", fApplicationLanguage);
+                        krk.Close();
                     }
                     catch
                     {
