@@ -584,10 +584,11 @@ namespace ABThreadPalettes
             bool bSuccess = false;
             if (Palette != null)
             {
+                Stream stream = null;
                 try
                 {
                     //creating new file .NCI of the same palette
-                    Stream stream = System.IO.File.Create(File);   //vytvorime a otevreme soubor pro zapis
+                    stream = System.IO.File.Create(File);   //vytvorime a otevreme soubor pro zapis
                     BinaryWriter bw = new BinaryWriter(stream, Encoding.UTF8);
 
                     // Written as chars so no length prefix precedes the signature; the reader
@@ -657,6 +658,7 @@ namespace ABThreadPalettes
                 }
                 catch
                 {
+                    if (stream != null) { try { stream.Close(); } catch { } }
                 }
             }
 
@@ -669,12 +671,13 @@ namespace ABThreadPalettes
         public static bool SaveThreadPaletteV1(ThreadPalette Palette, string File)
         {
             bool bSuccess = false;
+            Stream stream = null;
 
             try
             {
 
                 //creating new file .NCI of the same palette
-                Stream stream = System.IO.File.Create(File);   //vytvorime a otevreme soubor pro zapis
+                stream = System.IO.File.Create(File);   //vytvorime a otevreme soubor pro zapis
                 BinaryWriter bw = new BinaryWriter(stream);
 
                 Encoding enc = System.Text.Encoding.GetEncoding("windows-1250");
@@ -739,6 +742,7 @@ namespace ABThreadPalettes
             catch
             {
                 bSuccess = false;
+                if (stream != null) { try { stream.Close(); } catch { } }
             }
 
             return bSuccess;
