@@ -50,7 +50,9 @@ namespace ABStandardImportExport
                     res = new Bitmap(BM.Width, BM.Height, PixelFormat.Format32bppArgb);
                     Graphics G = Graphics.FromImage(res);
                     G.DrawImage(BM, 0, 0, res.Width, res.Height);
-                    // Only the source is disposed; the converted copy is what the caller owns.
+                    G.Dispose();
+                    // The Graphics and the source are disposed; the converted copy is what the
+                    // caller owns.
                     BM.Dispose();
                 }
             }
