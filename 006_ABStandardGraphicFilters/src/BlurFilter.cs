@@ -70,6 +70,7 @@ namespace ABStandardGraphicFilters
 					out PictureOut, ProgressHandler, MyForm.Skala);
 				IsOK = true;
 			}
+			MyForm.Dispose();
 			if (ProgressHandler != null) ProgressHandler(100);
 			return IsOK;
 		} //Execute
@@ -199,7 +200,7 @@ namespace ABStandardGraphicFilters
 					if (ProgressHandler != null)
 					{
 						double wk;
-						wk = (double)i / (double)PictureIn.Height * 100d;
+						wk = (double)i / (double)HeightInPixelsOut * 100d;
 						ProgressHandler(wk);
 					}
 				}
@@ -207,6 +208,7 @@ namespace ABStandardGraphicFilters
 			// Both bitmaps must be unlocked before the caller uses PictureOut.
 			PictureOut.UnlockBits(PicOut);
 			iwejsc.UnlockBits(PicIn);
+			iwejsc.Dispose();
 		} //FilterImage
 	} //BlurFilter
 } //ABStandardGraphicFilters

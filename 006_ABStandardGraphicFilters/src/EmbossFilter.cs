@@ -82,6 +82,7 @@ namespace ABStandardGraphicFilters
                     FilterImage(PictureIn, new Rectangle(0, 0, PictureIn.Width, PictureIn.Height), new Size(PictureIn.Width, PictureIn.Height), out PictureOut, ProgressHandler, form.Skala);
                     ret = true;
                 }
+                form.Dispose();
                 // pokazanie postępu przetwarzania
                 if (ProgressHandler != null)
                     ProgressHandler(100.0);
@@ -224,7 +225,7 @@ namespace ABStandardGraphicFilters
                 {
                     // Progress is the share of rows already done, so the last row reports just
                     // under 100.
-                    double tProgress = (double)i / (double)PictureIn.Height * 100.0;
+                    double tProgress = (double)i / (double)PictureOut.Height * 100.0;
                     ProgressHandler(tProgress);
                 }
             } // for i
@@ -233,6 +234,7 @@ namespace ABStandardGraphicFilters
             // uses it.
             PictureOut.UnlockBits(PictureOutData);
             tTemp.UnlockBits(tTempData);
+            tTemp.Dispose();
         }
         
     } // public class EmbossFilter : GraphicFilter

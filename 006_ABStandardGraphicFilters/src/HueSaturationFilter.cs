@@ -28,12 +28,12 @@ namespace ABStandardGraphicFilters
                 if ((PictureIn.Width / PictureIn.Height) >= 1)
                 {
                     width = 250;
-                    height = (int)((double)width * PictureIn.Height / PictureIn.Width);
+                    height = Math.Max(1, (int)((double)width * PictureIn.Height / PictureIn.Width));
                 }
                 else
                 {
                     height = 250;
-                    width = (int)((double)height * PictureIn.Width / PictureIn.Height);
+                    width = Math.Max(1, (int)((double)height * PictureIn.Width / PictureIn.Height));
                 }
                 Bitmap PicturePreview = new Bitmap(PictureIn, new Size(width, height));
                 
@@ -45,6 +45,8 @@ namespace ABStandardGraphicFilters
                     FilterImage(PictureIn, out PictureOut, ProgressHandler, form.Odcien, form.Nasycenie, form.Jasnosc);
                     result = true;
                 }
+                form.Dispose();
+                PicturePreview.Dispose();
 
                 // This is sent even when the dialog is cancelled, which also returns false with
                 // PictureOut null.
@@ -96,21 +98,23 @@ namespace ABStandardGraphicFilters
                     ns = Math.Pow(2, (double)Nasycenie / 100);
 
                     double ccH = Odcien;
-                    // Brightness, in hundredths, raises v and lowers s by the same amount. Only v
-                    // is clamped to 0..1.
+                    // Brightness, in hundredths, raises v and lowers s by the same amount. A grey
+                    // has no hue, so its s stays 0. Both are clamped to 0..1.
                     double ccJ = Jasnosc / 100;
 
                     RGB2HSV(r, g, b, out h, out s, out v);
                     h = h + ccH;
-                    s = s * ns - ccJ;
+                    if (s > 0) { s = s * ns - ccJ; }
                     v = v + ccJ;
+                    if (s > 1) { s = 1; }
+                    if (s < 0) { s = 0; }
                     if (v > 1) { v = 1; }
                     if (v < 0) { v = 0; }
 
                     HSV2RGB(h, s, v, out r, out g, out b);
 
-                    // s can leave 0..1 after the adjustment, so HSV2RGB can return values outside
-                    // 0..255. Clamping keeps the byte casts from wrapping.
+                    // With s and v in 0..1 HSV2RGB stays within 0..255; clamping still keeps the
+                    // byte casts from wrapping.
                     if (r < 0) { r = 0; }
                     if (r > 255) { r = 255; }
                     if (g < 0) { g = 0; }

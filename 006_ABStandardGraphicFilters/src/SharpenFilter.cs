@@ -60,6 +60,7 @@ namespace ABStandardGraphicFilters
                          frmPic.Skala);
                     Wykonano = true;
                 }
+                frmPic.Dispose();
 
                 // Sent on cancel too, so a progress display always ends at 100.
                 if (ProgressHandler != null) ProgressHandler(100);
@@ -256,9 +257,9 @@ namespace ABStandardGraphicFilters
 
                 if (ProgressHandler != null)
                 {
-                    // Based on the input height. With equal sizes, the last row reports
+                    // Based on the output height, as the loop is. The last row reports
                     // (H-1)/H·100, e.g. 99.5 for 200 rows, and Execute sends the final 100.
-                    double PercentDone = (double)y / (double)PictureIn.Height * 100.0;
+                    double PercentDone = (double)y / (double)PictureOut.Height * 100.0;
                     ProgressHandler(PercentDone);
                 }
 
@@ -269,6 +270,7 @@ namespace ABStandardGraphicFilters
             // unlocked.
             PictureOut.UnlockBits(bmDataOut);
             bmp.UnlockBits(bmData);
+            bmp.Dispose();
 
             #endregion
         }
