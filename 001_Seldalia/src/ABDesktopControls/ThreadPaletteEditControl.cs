@@ -490,14 +490,17 @@ namespace ABDesktopControls
                             
                             // Dodanie nowego elementu.
                             IxroVio.Threads.ThreadColor Color = ((ColorItem)DraggedItem).Color;
-                            ColorItem NewItem = new ColorItem(((ColorItem)DraggedItem).Color);
+                            // The new row holds the fresh ThreadColor that the palette gets, so a
+                            // later move of this row finds its own colour in the palette to remove.
+                            IxroVio.Threads.ThreadColor Color2 = new IxroVio.Threads.ThreadColor(Color.Name, Color.PaletteName, Color.R, Color.G, Color.B);
+                            ColorItem NewItem = new ColorItem(Color2);
                             // The copy reuses the dragged item's image, so the ImageList neither
                             // grows nor needs reindexing for a move.
                             NewItem.ImageIndex = ((ColorItem)DraggedItem).ImageIndex;
                             this.lsvKolory.Items.Insert(Index + 1 - Offset, NewItem);
-                            // The palette gets a fresh ThreadColor at the same position as the
+                            // The palette gets the fresh ThreadColor at the same position as the
                             // list item, so list rows and palette entries stay aligned by index.
-                            this.ThreadPalette.ThreadColors.Insert(Index + 1 - Offset, new IxroVio.Threads.ThreadColor(Color.Name, Color.PaletteName, Color.R, Color.G, Color.B));
+                            this.ThreadPalette.ThreadColors.Insert(Index + 1 - Offset, Color2);
 
                             if (DraggedIndex < Index)
                             {
