@@ -131,14 +131,17 @@ public class PatternFormTests
         Assert.Equal(1, Field<PatternColorToolStripButton>(form, "kolorToolStripButton").ColorIndex);
     }
 
-    // A layer dragged onto another row is shown with its own thumbnail: row i has image i.
+    // A layer dragged onto another row is shown with its own thumbnail: row i has image i, so
+    // deactivating the moved layer greys its own thumbnail (its red cell is drawn at 12,8).
     [Fact]
     public void LayersDraggedToANewPlaceKeepTheirThumbnails()
     {
         Form main = (Form)Main();
         object form = Open(main);
+        Shown(form).PaletteEntries.Add(new ThreadColor("666", "DMC", 255, 0, 0));
         Shown(form).Layers.Add(new RasterPatternLayer("b", 0, 0, 2, 2));
         Shown(form).Layers.Add(new RasterPatternLayer("c", 0, 0, 3, 3));
+        ((RasterPatternLayer)Shown(form).Layers[0])[0, 0] = 2;
         Call(form, "PatternForm_Activated", form, EventArgs.Empty);
         Call(main, "ShowLayers");
         PatternLayersView view = Field<PatternLayersView>(Field<Form>(main, "fToolForm"), "patternLayersView");
@@ -149,6 +152,11 @@ public class PatternFormTests
         Assert.Equal("c", Shown(form).Layers[2].Name);
         for (int i = 0; i < list.Items.Count; i++)
             Assert.Equal(i, list.Items[i].ImageIndex);
+        list.Items[2].Selected = true;
+        Call(view, "dezaktywujToolStripMenuItem_Click", view, EventArgs.Empty);
+        Assert.False(Shown(form).Layers[2].Active);
+        Color cell = ((Bitmap)list.SmallImageList.Images[list.Items[2].ImageIndex]).GetPixel(12, 8);
+        Assert.Equal((85, 85, 85), (cell.R, cell.G, cell.B));
     }
 
     // Two colours changed into one already in the palette are merged into it: the shipped 310.
@@ -187,6 +195,12 @@ public class PatternFormTests
         PatternLayersView view = Field<PatternLayersView>(Field<Form>(main, "fToolForm"), "patternLayersView");
         Answering(f => DialogResult.Yes, () => Call(view, "połączWarstwyToolStripMenuItem_Click", view, EventArgs.Empty));
         Assert.Equal(1, Shown(form).Layers.Count);
+        Assert.Equal(1, Shown(form)[1, 1]);
+        // An active contour layer without lines gives no merged contour layer, and is dropped too.
+        Shown(form).Layers.Add(new ContoursPatternLayer("k") { Width = 6, Height = 4 });
+        Answering(f => DialogResult.Yes, () => Call(view, "połączWarstwyToolStripMenuItem_Click", view, EventArgs.Empty));
+        Assert.Equal(1, Shown(form).Layers.Count);
+        Assert.IsType<RasterPatternLayer>(Shown(form).Layers[0]);
         Assert.Equal(1, Shown(form)[1, 1]);
     }
 
