@@ -164,7 +164,11 @@ namespace ABDesktopControls
                     if(oldcw != CellWidth || oldch != CellHeight)
                     {
                         renderer.SetSymbolSize(CellWidth,CellHeight);
-                        SetGridDisplay();
+                        // Without a pattern the grid is built when one is assigned.
+                        if (fPattern != null)
+                        {
+                            SetGridDisplay();
+                        }
                     }
                     Invalidate();
                     SetAutoScrollMinSize();
