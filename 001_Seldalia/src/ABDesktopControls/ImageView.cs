@@ -67,6 +67,7 @@ namespace ABDesktopControls
                 lMatrix.Translate(AutoScrollPosition.X + left, AutoScrollPosition.Y + top);
                 lMatrix.Scale(fZoom, fZoom);
                 e.Graphics.Transform = lMatrix;
+                lMatrix.Dispose();
 
                 // The rectangle is in bitmap pixels because the transform already applies the
                 // zoom.

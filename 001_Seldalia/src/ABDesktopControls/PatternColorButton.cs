@@ -171,7 +171,11 @@ namespace ABDesktopControls
                 // 1-pixel outline, which matches the symbol size set in the constructor.
                 Bitmap iBitmap = new Bitmap(25, 25, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 Graphics iGraphics = Graphics.FromImage(iBitmap);
-                iGraphics.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(0, 0, 0))), 0, 0, 24, 24);
+                using (SolidBrush iBrush = new SolidBrush(Color.FromArgb(0, 0, 0)))
+                using (Pen iPen = new Pen(iBrush))
+                {
+                    iGraphics.DrawRectangle(iPen, 0, 0, 24, 24);
+                }
                 iGraphics.Dispose();
                 Image = iBitmap;
             }

@@ -268,7 +268,11 @@ namespace ABDesktopControls
                 Graphics g = Graphics.FromImage(bmp);
                 // With a null pattern a 16x16 image matching the symbol size is drawn as a black
                 // outline on a transparent background.
-                g.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(0, 0, 0))), 0, 0, 15, 15);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(0, 0, 0)))
+                using (Pen pen = new Pen(brush))
+                {
+                    g.DrawRectangle(pen, 0, 0, 15, 15);
+                }
                 g.Dispose();
 
                 this.Image = bmp;

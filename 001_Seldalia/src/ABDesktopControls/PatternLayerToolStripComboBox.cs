@@ -198,6 +198,7 @@ namespace ABDesktopControls
 				else
 				{
 					this.fPattern = null;
+					this.Items.Clear();
 					this.SelectedIndex = -1;
 					this.fOldLayerId = -1;
 				}

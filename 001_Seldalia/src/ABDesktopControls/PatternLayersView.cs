@@ -427,6 +427,7 @@ namespace ABDesktopControls
                 // InterpolationMode is NearestNeighbor, so scaling keeps each cell a sharp block
                 // of one colour instead of blurring neighbouring stitches together.
                 graphics.DrawImage(bigImage, destRect, srcRect, GraphicsUnit.Pixel);
+                bigImage.Dispose();
             }
             else if (Layer is ContoursPatternLayer)
             {
@@ -491,6 +492,7 @@ namespace ABDesktopControls
             Rectangle rcinfo = new Rectangle(X, Y, WIDTH_ON_IMAGE - 1, HEIGHT_ON_IMAGE - 1);
             // draw outline around image
             graphics.DrawRectangle(new Pen(Color.FromArgb(0, 0, 0)), rcinfo);
+            graphics.Dispose();
             return image;
         }
 

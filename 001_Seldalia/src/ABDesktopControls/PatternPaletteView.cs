@@ -490,6 +490,7 @@ namespace ABDesktopControls
 						}
 					}
 				}
+				ctcf.Dispose();
 			}
 		}
 
@@ -597,6 +598,7 @@ namespace ABDesktopControls
 							}
 						}
 					}
+					ctcf.Dispose();
 				}
 			}
 		}

@@ -70,6 +70,8 @@ namespace ABDesktopControls
                 {
                     components.Dispose();
                 }
+                spath.Dispose();
+                spath2.Dispose();
             }
             base.Dispose( disposing );
         }
@@ -359,6 +361,7 @@ namespace ABDesktopControls
                 // cell.
                 mat.Translate((float)(AutoScrollPosition.X+idisplx),(float)(AutoScrollPosition.Y+idisply));
                 e.Graphics.Transform = mat;
+                mat.Dispose();
                 //Calculate the rectangle of the pattern that should be repainted:
                 int sx = (int)(((float)e.ClipRectangle.Left - AutoScrollPosition.X - idisplx)/CellWidth);
                 int sy = (int)(((float)e.ClipRectangle.Top - AutoScrollPosition.Y - idisply)/CellHeight);
@@ -417,6 +420,7 @@ namespace ABDesktopControls
                                     // Contour endpoints are in cell-corner units, so they are
                                     // scaled by the cell size.
                                     e.Graphics.DrawLine(pend,(float)(ce.X1*CellWidth),(float)(ce.Y1*CellHeight),(float)(ce.X2*CellWidth),(float)(ce.Y2*CellHeight));
+                                    pend.Dispose();
                                 }
                             }
                         }
@@ -431,10 +435,12 @@ namespace ABDesktopControls
                 {
                     Pen p = new Pen(Color.FromArgb(0,0,0),1 * fZoom);
                     e.Graphics.DrawPath(p,spath);
+                    p.Dispose();
 
                     // The heavier pen outlines every tenth row and column and the border.
                     Pen p2 = new Pen(Color.FromArgb(0,0,0),3 * fZoom);
                     e.Graphics.DrawPath(p2,spath2);
+                    p2.Dispose();
                 }
 
                 if (fShowSelectedLayer)
@@ -477,6 +483,7 @@ namespace ABDesktopControls
                         }
 
                         e.Graphics.DrawRectangle(lp,rx,ry,rw,rh);
+                        lp.Dispose();
                     }
                 
                 }
@@ -516,6 +523,7 @@ namespace ABDesktopControls
                     }
 
                     e.Graphics.DrawRectangle(lp,rx,ry,rw,rh);
+                    lp.Dispose();
                 }
             }
         }

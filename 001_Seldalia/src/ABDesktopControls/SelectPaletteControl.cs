@@ -245,6 +245,7 @@ namespace ABDesktopControls
                     MessageBox.Show(lmgr.GetValue("CommonMessages", "UnknownFileFormatInfo", "Nieznany format pliku"), "Seldalia", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
+            ofd.Dispose();
         }
 
         private void cmbNici_SelectedIndexChanged(object sender, EventArgs e)

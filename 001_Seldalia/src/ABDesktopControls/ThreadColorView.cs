@@ -135,8 +135,11 @@ namespace ABDesktopControls {
 				k = new Bitmap(imageList.ImageSize.Width, imageList.ImageSize.Height);
 				ThreadColor t = fColors[Index];
 				Graphics gr = Graphics.FromImage(k);
-				gr.FillRectangle(new SolidBrush(Color.FromArgb(t.R, t.G, t.B)), 0, 0, k.Width-1, k.Height-1);
-				gr.DrawRectangle(new Pen(Color.FromArgb(0,0,0)), 0, 0, k.Width-1, k.Height-1);
+				using (SolidBrush brush = new SolidBrush(Color.FromArgb(t.R, t.G, t.B)))
+				using (Pen pen = new Pen(Color.FromArgb(0,0,0))) {
+					gr.FillRectangle(brush, 0, 0, k.Width-1, k.Height-1);
+					gr.DrawRectangle(pen, 0, 0, k.Width-1, k.Height-1);
+				}
 				gr.Dispose();
 			}
 			return k;

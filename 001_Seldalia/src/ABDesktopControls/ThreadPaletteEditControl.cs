@@ -329,6 +329,9 @@ namespace ABDesktopControls
             Graphics24x24.DrawRectangle(BorderPen, 0, 0, Bitmap24x24.Width - 1, Bitmap24x24.Height - 1);
 
             Graphics24x24.Dispose();
+            BorderPen.Dispose();
+            BorderBrush.Dispose();
+            ColorBrush.Dispose();
 
             this.imlKolory.Images.Add(Bitmap24x24);
 
@@ -359,6 +362,9 @@ namespace ABDesktopControls
             Graphics24x24.DrawRectangle(BorderPen, 0, 0, Bitmap24x24.Width - 1, Bitmap24x24.Height - 1);
 
             Graphics24x24.Dispose();
+            BorderPen.Dispose();
+            BorderBrush.Dispose();
+            ColorBrush.Dispose();
 
             // The existing image slot is overwritten, so image indices of other items stay valid.
             this.imlKolory.Images[ImageIndex] = Bitmap24x24;
