@@ -149,6 +149,24 @@ public class ABPatternDrawingTests
     }
 
     [Fact]
+    public void StitchTexturesFollowEachNewSymbolSize()
+    {
+        // At 64x64 the textures are the shipped 64x64 grey maps as they are.
+        PatternSymbols ps = new PatternSymbols(64, 64);
+        Assert.Equal(2, ps.Stitches.Count);
+        byte[] full = (byte[])ps.Stitches[1];
+
+        // A wide 64x16 cell keeps every column and averages each four rows.
+        ps.SetSymbolSize(64, 16);
+        Assert.Equal(2, ps.Stitches.Count);
+        byte[] wide = (byte[])ps.Stitches[1];
+        Assert.Equal(64 * 16, wide.Length);
+        for (int y = 0; y < 16; y++)
+            for (int x = 0; x < 64; x++)
+                Assert.Equal((full[(4 * y) * 64 + x] + full[(4 * y + 1) * 64 + x] + full[(4 * y + 2) * 64 + x] + full[(4 * y + 3) * 64 + x]) / 4, wide[y * 64 + x]);
+    }
+
+    [Fact]
     public void PrintedPagesAreTitlePatternAndLegendAndFollowTheZoom()
     {
         ABPrinting.PrintDocument doc = new ABPrinting.PrintDocument(MakePattern(), ABPatternRenderMode.ColorsAndSymbols);

@@ -110,6 +110,7 @@ namespace ABPatternDrawing
         {
             int cellWidth = 64;
             int cellHeight = 64;
+            fStitches.Clear();
             for (int ss = 0; ss < sfr.Stitches.Count; ss++)
             {
                 byte[] stitchData = new byte[SymbolWidth * SymbolHeight];
@@ -150,7 +151,7 @@ namespace ABPatternDrawing
                         // 255.
                         newValue /= (scaleX * scaleY);
 
-                        transData[tx * cellCountY + ty] = (byte)newValue;
+                        transData[tx * cellCountX + ty] = (byte)newValue;
 
                     }
                 }
@@ -188,7 +189,7 @@ namespace ABPatternDrawing
                         if (p01 < 0) p01 = 0;
                         if (p11 > cellCountY -1) p11 = cellCountY - 1;
                         
-                        double newValue = transData[(int)(p01*cellCountY + p00)]*p00_fork*p01_fork + transData[(int)(p01 * cellCountY + p10)]*p10_fork*p01_fork + transData[(int)(p11 * cellCountY + p00)]*p00_fork*p11_fork + transData[(int)(p11 * cellCountY + p10)] * p10_fork*p11_fork;
+                        double newValue = transData[(int)(p01*cellCountX + p00)]*p00_fork*p01_fork + transData[(int)(p01 * cellCountX + p10)]*p10_fork*p01_fork + transData[(int)(p11 * cellCountX + p00)]*p00_fork*p11_fork + transData[(int)(p11 * cellCountX + p10)] * p10_fork*p11_fork;
                         // Clamping guards the byte cast against rounding past the 0 to 255 range.
                         if (newValue < 0) newValue = 0;
                         if (newValue > 255) newValue = 255;
