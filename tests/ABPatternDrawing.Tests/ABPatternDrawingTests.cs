@@ -108,6 +108,15 @@ public class ABPatternDrawingTests
         Pattern q = ABPatternFileManager.LoadPattern(file);
         Assert.Equal(Dump(p), Dump(q));
         Assert.StartsWith("Seldalia v", q.PatternApplication);
+
+        // The 2.0 format keeps no cell types, so with full stitches only it loads back the same,
+        // the contours layer (written first) included.
+        ((RasterPatternLayer)p.Layers[3]).SetCellType(1, 1, CellType.FullStitch);
+        ((RasterPatternLayer)p.Layers[3]).SetCellType(2, 2, CellType.FullStitch);
+        ((ShapePatternLayer)p.Layers[2]).CellType = CellType.FullStitch;
+        ((TextPatternLayer)p.Layers[1]).CellType = CellType.FullStitch;
+        Assert.True(ABPatternFileManager.SavePatternV2_0(p, file));
+        Assert.Equal(Dump(p), Dump(ABPatternFileManager.LoadPattern(file)));
     }
 
     [Fact]

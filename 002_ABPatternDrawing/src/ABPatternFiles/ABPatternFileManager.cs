@@ -850,6 +850,52 @@ namespace ABPatternFiles
 
                   }
 
+                  // Contours pattern layer --------------------------------------------------------
+                  else if (Pattern.Layers[(int)temp] is ContoursPatternLayer)
+                  {
+                     ContoursPatternLayer CPL = (ContoursPatternLayer)Pattern.Layers[(int)temp];
+                     byte LayerType = 3;
+                     wr.Write(LayerType);
+
+                     // Details
+                     wr.Write(CPL.Name);
+                     byte act = (byte)(CPL.Active ? 1 : 0);
+                     wr.Write(act);
+                     int iTemp = CPL.X;
+                     wr.Write(iTemp);
+                     iTemp = CPL.Y;
+                     wr.Write(iTemp);
+                     iTemp = CPL.Width;
+                     wr.Write(iTemp);
+                     iTemp = CPL.Height;
+                     wr.Write(iTemp);
+
+                     // Entries count
+                     uint iTempEntriesCount = (uint)CPL.EntriesCount;
+                     wr.Write(iTempEntriesCount);
+
+                     // Entries
+                     for (int iEntry = 0; iEntry < CPL.EntriesCount; iEntry++)
+                     {
+                        ContoursEntry CE = CPL.GetEntry(iEntry);
+                        if (CE != null)
+                        {
+                           double dTemp = CE.X1;
+                           wr.Write(dTemp);
+                           dTemp = CE.Y1;
+                           wr.Write(dTemp);
+                           dTemp = CE.X2;
+                           wr.Write(dTemp);
+                           dTemp = CE.Y2;
+                           wr.Write(dTemp);
+                           dTemp = CE.LineHeight;
+                           wr.Write(dTemp);
+                           uint uiTemp = (uint)CE.Color;
+                           wr.Write(uiTemp);
+                        }
+                     }
+                  }
+
                   // Correct layer length
                   iTempPos = wr.BaseStream.Position;
                   iLayerLength = (ulong)(iTempPos - iLayerPos);
