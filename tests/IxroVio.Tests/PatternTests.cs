@@ -104,4 +104,15 @@ public class PatternTests
 		Assert.True(t.Width > 0 && t.Height > 0);
 		Assert.True(count > 10 && count < t.Width * t.Height, count + " of " + t.Width + "x" + t.Height);
 	}
+
+	[Fact]
+	public void CopiedRectangleKeepsOnlyContoursThatCrossIt()
+	{
+		// As a copy of the rectangle at (2,2) sized 4x4 does: each entry is shifted to the
+		// rectangle's corner, then clipped to 0..4 by 0..4.
+		ContoursEntry across = ContoursEntry.TrimEntry(new ContoursEntry { X1 = 1 - 2, Y1 = 3 - 2, X2 = 9 - 2, Y2 = 3 - 2, LineHeight = 1, Color = 1 }, 0, 0, 4, 4);
+		Assert.Equal(new[] { 0.0, 1, 4, 1 }, new[] { across.X1, across.Y1, across.X2, across.Y2 });
+		// This one passes just below the rectangle's lower left corner (at x = 2 it is at y = 6.33).
+		Assert.Null(ContoursEntry.TrimEntry(new ContoursEntry { X1 = 1 - 2, Y1 = 5 - 2, X2 = 4 - 2, Y2 = 9 - 2, LineHeight = 1, Color = 1 }, 0, 0, 4, 4));
+	}
 }

@@ -154,6 +154,10 @@ namespace IxroVio.Patterns
 						}
 					}
 					
+					// After the horizontal trim both ends can lie beyond the same side, when the
+					// segment passes outside a corner of the box; then it misses the box.
+					bool Missed = clone.Y1 < BoundY1 && clone.Y2 < BoundY1 || clone.Y1 > BoundY2 && clone.Y2 > BoundY2;
+					
 					// Trim vertical
 					if (clone.Y1 != clone.Y2)
 					{
@@ -191,7 +195,7 @@ namespace IxroVio.Patterns
 					
 					// A segment that only touches a corner or edge collapses to a point and is
 					// dropped.
-					if (clone.X1 != clone.X2 || clone.Y1 != clone.Y2)
+					if (!Missed && (clone.X1 != clone.X2 || clone.Y1 != clone.Y2))
 					{
 						Trimmed = clone;
 					}
