@@ -77,6 +77,7 @@ namespace ABPatternDrawing
                                         // Contour ends are in cell units, so they fall on grid
                                         // intersections.
                                         g.DrawLine(pen, (float)(entry.X1 * CellWidth), (float)(entry.Y1 * CellHeight), (float)(entry.X2 * CellWidth), (float)(entry.Y2 * CellHeight));
+                                        pen.Dispose();
                                     }
                                 }
                             }
@@ -124,6 +125,10 @@ namespace ABPatternDrawing
                     g.DrawPath(pen_grid, gp_grid);
                     Pen pen_grid_count = new Pen(Color.FromArgb(0, 0, 0), 5);
                     g.DrawPath(pen_grid_count, gp_grid_count);
+                    pen_grid.Dispose();
+                    pen_grid_count.Dispose();
+                    gp_grid.Dispose();
+                    gp_grid_count.Dispose();
                 }
 
                 g.Dispose();
@@ -165,6 +170,7 @@ namespace ABPatternDrawing
                 // anything else is drawn.
                 SolidBrush br = new SolidBrush(Color.White);
                 g.FillRectangle(br, 0, 0, width, height);
+                br.Dispose();
 
                 renderer.DrawLegendHeader(g, 0, 0);
                 for (int i = 0; i < Pattern.PaletteEntries.Count; i++)

@@ -94,6 +94,7 @@ namespace ABPatternDrawing
                     }
 
                     fSymbols.Add(symData);
+                    bmp.Dispose();
                 }
             }
             catch

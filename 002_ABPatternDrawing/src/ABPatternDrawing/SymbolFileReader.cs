@@ -96,26 +96,32 @@ namespace ABPatternDrawing
 
         /// <summary>
         /// Symbols.dat layout: three uint32 values (count, width, height), then a metafile stream.
-        /// If loading fails, the metafile stays null and the count and sizes stay 0.
+        /// If loading fails, the metafile stays null and the count and sizes are 0.
         /// </summary>
         private void LoadSymbolsMetafile()
         {
             try
             {
-                Stream ms = System.IO.File.OpenRead(this.fSymbolsFile);
-                BinaryReader br = new BinaryReader(ms);
+                using (Stream ms = System.IO.File.OpenRead(this.fSymbolsFile))
+                {
+                    BinaryReader br = new BinaryReader(ms);
 
-                this.fSymbolCount = (int)br.ReadUInt32();
-                this.fSymbolWidth = (int)(br.ReadUInt32());
-                this.fSymbolHeight = (int)(br.ReadUInt32());
+                    this.fSymbolCount = (int)br.ReadUInt32();
+                    this.fSymbolWidth = (int)(br.ReadUInt32());
+                    this.fSymbolHeight = (int)(br.ReadUInt32());
 
-                // The metafile is built from the stream positioned just after the 12-byte header.
-                fSymbolsMetafile = new Metafile(ms);
-                br.Close();
-                ms.Close();
+                    // The metafile is built from the stream positioned just after the 12-byte
+                    // header.
+                    fSymbolsMetafile = new Metafile(ms);
+                    br.Close();
+                    ms.Close();
+                }
             }
             catch
             {
+                this.fSymbolCount = 0;
+                this.fSymbolWidth = 0;
+                this.fSymbolHeight = 0;
             }
         }
 

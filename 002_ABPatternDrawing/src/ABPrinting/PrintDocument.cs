@@ -462,6 +462,7 @@ namespace ABPrinting
                     Bitmap logo = (Bitmap)Image.FromFile(System.IO.Path.Combine(ConfigManager.Instance.ApplicationInstallPath, "Logo.png"));
                     titlepos += 30;
                     e.Graphics.DrawImage(logo, (627 - logo.Width / 3) / 2, (float)titlepos, logo.Width / 3, logo.Height / 3);
+                    logo.Dispose();
                 }
                 catch
                 {
@@ -559,6 +560,7 @@ namespace ABPrinting
                                     pen.StartCap = LineCap.Round;
                                     pen.EndCap = LineCap.Round;
                                     e.Graphics.DrawLine(pen, (float)((ent.X1 - istart) * fCellWidth) + e.MarginBounds.X, (float)((ent.Y1 - jstart) * fCellHeight) + e.MarginBounds.Y, (float)((ent.X2 - istart) * fCellWidth) + e.MarginBounds.X, (float)((ent.Y2 - jstart) * fCellHeight) + e.MarginBounds.Y);
+                                    pen.Dispose();
                                 }
                             }
                         }
