@@ -108,6 +108,15 @@ public class ABPatternDrawingTests
         Pattern q = ABPatternFileManager.LoadPattern(file);
         Assert.Equal(Dump(p), Dump(q));
         Assert.StartsWith("Seldalia v", q.PatternApplication);
+
+        // The 2.0 format keeps no cell types, so with full stitches only it loads back the same,
+        // the contours layer (written first) included.
+        ((RasterPatternLayer)p.Layers[3]).SetCellType(1, 1, CellType.FullStitch);
+        ((RasterPatternLayer)p.Layers[3]).SetCellType(2, 2, CellType.FullStitch);
+        ((ShapePatternLayer)p.Layers[2]).CellType = CellType.FullStitch;
+        ((TextPatternLayer)p.Layers[1]).CellType = CellType.FullStitch;
+        Assert.True(ABPatternFileManager.SavePatternV2_0(p, file));
+        Assert.Equal(Dump(p), Dump(ABPatternFileManager.LoadPattern(file)));
     }
 
     [Fact]
@@ -146,6 +155,24 @@ public class ABPatternDrawingTests
                 Assert.Equal(Color.FromArgb(200, 30, 40).ToArgb(), image.GetPixel(265, 65).ToArgb());
             Assert.Equal(mode != ABPatternRenderMode.Simulation, image.GetPixel(0, 5).ToArgb() == Color.Black.ToArgb());
         }
+    }
+
+    [Fact]
+    public void StitchTexturesFollowEachNewSymbolSize()
+    {
+        // At 64x64 the textures are the shipped 64x64 grey maps as they are.
+        PatternSymbols ps = new PatternSymbols(64, 64);
+        Assert.Equal(2, ps.Stitches.Count);
+        byte[] full = (byte[])ps.Stitches[1];
+
+        // A wide 64x16 cell keeps every column and averages each four rows.
+        ps.SetSymbolSize(64, 16);
+        Assert.Equal(2, ps.Stitches.Count);
+        byte[] wide = (byte[])ps.Stitches[1];
+        Assert.Equal(64 * 16, wide.Length);
+        for (int y = 0; y < 16; y++)
+            for (int x = 0; x < 64; x++)
+                Assert.Equal((full[(4 * y) * 64 + x] + full[(4 * y + 1) * 64 + x] + full[(4 * y + 2) * 64 + x] + full[(4 * y + 3) * 64 + x]) / 4, wide[y * 64 + x]);
     }
 
     [Fact]
