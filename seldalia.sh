@@ -35,7 +35,7 @@ case "${1:-}" in
         ;;
     start)
         setup
-        dotnet build 001_Seldalia/Seldalia.csproj -v q -nologo
+        dotnet build Seldalia/Seldalia.csproj -v q -nologo
         # The program's settings (folders, language, user ID) stay beside this build, in its own HOME.
         export XAUTHORITY="${XAUTHORITY:-$HOME/.Xauthority}" HOME="$PWD/bin/home"
         shift
