@@ -136,7 +136,7 @@ namespace Seldalia
       this.nowyWzorToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
       this.nowyWzorToolStripMenuItem.Size = new System.Drawing.Size(189, 22);
       this.nowyWzorToolStripMenuItem.Text = "Nowy wzór";
-      this.nowyWzorToolStripMenuItem.Click += new System.EventHandler(this.toolStripMenuItem4_Click);
+      this.nowyWzorToolStripMenuItem.Click += new System.EventHandler(this.nowyWzorToolStripMenuItem_Click);
       // 
       // nowyZestawToolStripMenuItem
       // 
@@ -745,7 +745,7 @@ namespace Seldalia
     /// 
     /// Nowy wzór menu
     /// </summary>
-    private void toolStripMenuItem4_Click(object sender, System.EventArgs e)
+    private void nowyWzorToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
       CreateNewPattern();
     }

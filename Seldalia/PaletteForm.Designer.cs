@@ -242,7 +242,7 @@ namespace Seldalia
       this.znajdzKolorToolStripButton.Name = "znajdzKolorToolStripButton";
       this.znajdzKolorToolStripButton.Size = new System.Drawing.Size(85, 22);
       this.znajdzKolorToolStripButton.Text = "Znajdź kolor";
-      this.znajdzKolorToolStripButton.Click += new System.EventHandler(this.znajdzKolorToolStripButton1_Click);
+      this.znajdzKolorToolStripButton.Click += new System.EventHandler(this.znajdzKolorToolStripButton_Click);
       // 
       // toolStripNarzedzia2
       // 

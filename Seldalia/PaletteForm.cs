@@ -570,7 +570,7 @@ namespace Seldalia
       }
     }
 
-    private void znajdzKolorToolStripButton1_Click(object sender, EventArgs e)
+    private void znajdzKolorToolStripButton_Click(object sender, EventArgs e)
     {
       FindColorForm ff = new FindColorForm();
       if (ff.ShowDialog() == DialogResult.OK)
