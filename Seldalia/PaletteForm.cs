@@ -123,8 +123,7 @@ namespace Seldalia
       get { return this.fCurrentItem.ThreadPalette; }
       set
       {
-        ThreadPalette threadpalette = value;
-        this.fCurrentItem.ThreadPalette = threadpalette;
+        this.fCurrentItem.ThreadPalette = value;
         // The entry is labelled with the Operation* values, so those must be set before the
         // palette is assigned.
         this.fCurrentItem.HistorySave(this.fOperationPackage, this.fOperationKey, this.fOperationDefault);
@@ -269,7 +268,7 @@ namespace Seldalia
       // overrides them. For example, with a parent client of 1000x700, a 24 px menu, Left 400 and
       // Top 50, h = 676 * 0.9 = 608.4. Then w = 1000 - 400 - 25 = 575 and h = 700 - 24 - 50 - 25 =
       // 601.
-      h = (double)(this.ParentForm.ClientSize.Height - this.ParentForm.MainMenuStrip.Height) * 0.9;
+      h = (this.ParentForm.ClientSize.Height - this.ParentForm.MainMenuStrip.Height) * 0.9;
       if (this.Left + w > this.ParentForm.ClientSize.Width - 25)
       {
         w = this.ParentForm.ClientSize.Width - this.Left - 25;
