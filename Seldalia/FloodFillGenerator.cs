@@ -18,9 +18,9 @@ namespace Seldalia
         {
             // The list is used as a queue, not a stack: points are taken from the front and added
             // at the back, so the area is filled breadth-first and no recursion depth is needed.
-            ArrayList stack = new ArrayList();
+            ArrayList queue = new ArrayList();
 
-            stack.Clear();
+            queue.Clear();
 
             // ColorIndex may equal the palette count, so valid indices run from 0 to the count
             // inclusive; with 5 entries, 0 through 5 are accepted.
@@ -48,20 +48,20 @@ namespace Seldalia
                                 // again and again.
                                 if (targetColorIndex != ColorIndex)
                                 {
-                                    // Place the initial point on the stack
+                                    // Place the initial point in the queue
 
                                     Point workPoint = new Point(X, Y);
-                                    stack.Add(workPoint);
+                                    queue.Add(workPoint);
 
-                                    // Loop until the stack is empty
-                                    while (stack.Count > 0)
+                                    // Loop until the queue is empty
+                                    while (queue.Count > 0)
                                     {
-                                        // Get the current seed point and remove it from the stack
-                                        workPoint = (Point)stack[0];
+                                        // Get the current seed point and remove it from the queue
+                                        workPoint = (Point)queue[0];
                                         // Taking the first item of an ArrayList shifts every
                                         // remaining item, so each dequeue costs time in proportion
                                         // to the queue length.
-                                        stack.RemoveAt(0);
+                                        queue.RemoveAt(0);
 
                                         int iPosX = workPoint.X;
                                         int iPosY = workPoint.Y;
@@ -81,7 +81,7 @@ namespace Seldalia
                                                 if (iRasterLayer[iPosX, iPosY - 1] == targetColorIndex)
                                                 {
                                                     workPoint = new Point(iPosX, iPosY - 1);
-                                                    stack.Add(workPoint);
+                                                    queue.Add(workPoint);
                                                 }
                                             }
                                             // Check if we need to update vertically
@@ -91,7 +91,7 @@ namespace Seldalia
                                                 if (iRasterLayer[iPosX, iPosY + 1] == targetColorIndex)
                                                 {
                                                     workPoint = new Point(iPosX, iPosY + 1);
-                                                    stack.Add(workPoint);
+                                                    queue.Add(workPoint);
                                                 }
                                             }
 
@@ -122,7 +122,7 @@ namespace Seldalia
                                                             if (iRasterLayer[iPosX - iStep, iPosY - 1] == targetColorIndex)
                                                             {
                                                                 workPoint = new Point(iPosX - iStep, iPosY - 1);
-                                                                stack.Add(workPoint);
+                                                                queue.Add(workPoint);
                                                             }
                                                         }
                                                         // Check if we need to update vertically
@@ -132,7 +132,7 @@ namespace Seldalia
                                                             if (iRasterLayer[iPosX - iStep, iPosY + 1] == targetColorIndex)
                                                             {
                                                                 workPoint = new Point(iPosX - iStep, iPosY + 1);
-                                                                stack.Add(workPoint);
+                                                                queue.Add(workPoint);
                                                             }
                                                         }
                                                     }
@@ -176,7 +176,7 @@ namespace Seldalia
                                                             if (iRasterLayer[iPosX + iStep, iPosY - 1] == targetColorIndex)
                                                             {
                                                                 workPoint = new Point(iPosX + iStep, iPosY - 1);
-                                                                stack.Add(workPoint);
+                                                                queue.Add(workPoint);
                                                             }
                                                         }
                                                         // Check if we need to update vertically
@@ -186,7 +186,7 @@ namespace Seldalia
                                                             if (iRasterLayer[iPosX + iStep, iPosY + 1] == targetColorIndex)
                                                             {
                                                                 workPoint = new Point(iPosX + iStep, iPosY + 1);
-                                                                stack.Add(workPoint);
+                                                                queue.Add(workPoint);
                                                             }
                                                         }
                                                     }
