@@ -556,18 +556,18 @@ namespace Seldalia
 
     private void ImportImageFromFile()
     {
-      ImportExportManager fImportExportManager = new ABImportExport.ImportExportManager();
+      ImportExportManager lImportExportManager = new ABImportExport.ImportExportManager();
 
-      OpenFileDialog fOpenFileDialog = new OpenFileDialog();
-      fOpenFileDialog.Multiselect = false;
+      OpenFileDialog lOpenFileDialog = new OpenFileDialog();
+      lOpenFileDialog.Multiselect = false;
       string dialogFilter;
       dialogFilter = "";
 
       // Each extension adds "Description (*.a;*.b)|*.a;*.b", and entries are joined with "|". For
       // example, "Bitmap" with ".bmp" and ".dib" gives "Bitmap (*.bmp;*.dib)|*.bmp;*.dib".
-      for (int i = 0; i < fImportExportManager.ImportFileExtensions.Count; i++)
+      for (int i = 0; i < lImportExportManager.ImportFileExtensions.Count; i++)
       {
-        IxroVio.FileExtensions.FileExtension fileExtensions = fImportExportManager.ImportFileExtensions[i];
+        IxroVio.FileExtensions.FileExtension fileExtensions = lImportExportManager.ImportFileExtensions[i];
 
         if (i == 0)
           dialogFilter = dialogFilter + fileExtensions.ExtensionDescription;
@@ -587,10 +587,10 @@ namespace Seldalia
       }
 
       // With no import extensions, the filter is an empty string.
-      fOpenFileDialog.Filter = dialogFilter;
-      if (fOpenFileDialog.ShowDialog() == DialogResult.OK)
+      lOpenFileDialog.Filter = dialogFilter;
+      if (lOpenFileDialog.ShowDialog() == DialogResult.OK)
       {
-        Bitmap lBitmap = fImportExportManager.ImportImage(fOpenFileDialog.FileName);
+        Bitmap lBitmap = lImportExportManager.ImportImage(lOpenFileDialog.FileName);
         // A null bitmap means the file was not recognised, so the unknown-format message is shown
         // instead of a window.
         if (lBitmap != null)
@@ -660,19 +660,19 @@ namespace Seldalia
 
     private void OpenPatternFromFile()
     {   //Otwórz plik z dysku
-      OpenFileDialog fOpenFileDialog = new OpenFileDialog();
-      fOpenFileDialog.Multiselect = false;
+      OpenFileDialog lOpenFileDialog = new OpenFileDialog();
+      lOpenFileDialog.Multiselect = false;
       // The first entry covers all five supported extensions. Only hkp and nci have entries of
       // their own.
-      fOpenFileDialog.Filter = lmgr.GetValue("MainLabels", "AllFormats", "Wszystkie obsługiwane formaty") +
+      lOpenFileDialog.Filter = lmgr.GetValue("MainLabels", "AllFormats", "Wszystkie obsługiwane formaty") +
         "|*.hkp;*.nci;*.col;*.master;*.krd" +
         "|" + lmgr.GetValue("MainLabels", "SeldaliaPatternFilesLabel", "Wzory programu Seldalia") +
         " (*.hkp)|*.hkp" +
         "|" + lmgr.GetValue("MainLabels", "SeldaliaThreadPaletteFilesLabel", "Pliki palet kolorów programu Seldalia") +
         " (*.nci)|*.nci";
 
-      if (fOpenFileDialog.ShowDialog() == DialogResult.OK)
-        OpenFile(fOpenFileDialog.FileName);
+      if (lOpenFileDialog.ShowDialog() == DialogResult.OK)
+        OpenFile(lOpenFileDialog.FileName);
     }
 
     private void CreateNewPattern()
