@@ -71,7 +71,7 @@ namespace ABPatternDrawing
                                     {
                                         // LineHeight is in tenths of a cell width. For example, 3
                                         // at 20 px gives a 6 px pen.
-                                        Pen pen = new Pen(Color.FromArgb(pe.ThreadColor.R, pe.ThreadColor.G, pe.ThreadColor.B), (float)((double)entry.LineHeight * CellWidth / 10.0));
+                                        Pen pen = new Pen(Color.FromArgb(pe.ThreadColor.R, pe.ThreadColor.G, pe.ThreadColor.B), (float)(entry.LineHeight * CellWidth / 10.0));
                                         pen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                                         pen.EndCap = System.Drawing.Drawing2D.LineCap.Round;
                                         // Contour ends are in cell units, so they fall on grid

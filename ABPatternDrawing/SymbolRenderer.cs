@@ -262,7 +262,7 @@ namespace ABPatternDrawing
             // Index 0 means no thread colour, and each renderer then paints the empty-cell look;
             // palette entries are shifted by one.
             if (ColorNr > 0)
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
 
             byte* p = (byte*)(void*)Scan0;
 
@@ -347,7 +347,7 @@ namespace ABPatternDrawing
 
             ThreadColor actColor = null;
             if (ColorNr > 0)
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
 
             byte* p = (byte*)(void*)Scan0;
 
@@ -429,7 +429,7 @@ namespace ABPatternDrawing
 
             ThreadColor actColor = null;
             if (ColorNr > 0)
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
 
             byte* p = (byte*)(void*)Scan0;
 
@@ -468,7 +468,7 @@ namespace ABPatternDrawing
 
             ThreadColor actColor = null;
             if (ColorNr > 0)
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
 
             byte* p = (byte*)(void*)Scan0;
 
@@ -514,7 +514,7 @@ namespace ABPatternDrawing
             ThreadColor actColor = null;
             if (ColorNr > 0)
             {
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
             }
 
             byte* p = (byte*)(void*)Scan0;
@@ -579,7 +579,7 @@ namespace ABPatternDrawing
             ThreadColor actColor = null;
             if (ColorNr > 0)
             {
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
             }
 
             byte* p = (byte*)(void*)Scan0;
@@ -647,7 +647,7 @@ namespace ABPatternDrawing
             ThreadColor actColor = null;
             if (ColorNr > 0)
             {
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
             }
 
             byte* p = (byte*)(void*)Scan0;
@@ -713,7 +713,7 @@ namespace ABPatternDrawing
             ThreadColor actColor = null;
             if (ColorNr > 0)
             {
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
             }
 
             byte* p = (byte*)(void*)Scan0;
@@ -784,7 +784,7 @@ namespace ABPatternDrawing
             ThreadColor actColor = null;
             if (ColorNr > 0)
             {
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
             }
 
             byte* p = (byte*)(void*)Scan0;
@@ -869,7 +869,7 @@ namespace ABPatternDrawing
             ThreadColor actColor = null;
             if (ColorNr > 0)
             {
-                actColor = (ThreadColor)fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
+                actColor = fPattern.PaletteEntries[ColorNr - 1].ThreadColor;
             }
             
             byte* p = (byte*)(void*)Scan0;

@@ -501,7 +501,7 @@ namespace ABPatternFiles
                         case ShapeLayerType.Line: bstt = 2; break;
                      }
                      wr.Write(bstt);
-                     double dBorderWidth = (double)SPL.BorderWidth;
+                     double dBorderWidth = SPL.BorderWidth;
                      wr.Write(dBorderWidth);
                      uint iTempColor = (uint)SPL.Color;
                      wr.Write(iTempColor);
@@ -807,7 +807,7 @@ namespace ABPatternFiles
                         case ShapeLayerType.Line: bstt = 2; break;
                      }
                      wr.Write(bstt);
-                     double dBorderWidth = (double)SPL.BorderWidth;
+                     double dBorderWidth = SPL.BorderWidth;
                      wr.Write(dBorderWidth);
                      uint iTempColor = (uint)SPL.Color;
                      wr.Write(iTempColor);
