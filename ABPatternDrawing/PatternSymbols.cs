@@ -132,18 +132,18 @@ namespace ABPatternDrawing
                 int cellCountY = cellHeight / scaleY;
 
                 byte[] transData = new byte[cellWidth *cellHeight];
-                for (int tx = 0; tx < cellCountY; tx++)
+                for (int ty = 0; ty < cellCountY; ty++)
                 {
-                    for (int ty = 0; ty < cellCountX; ty++)
+                    for (int tx = 0; tx < cellCountX; tx++)
                     {
                         int newValue = 0;
 
-                        for (int sx = 0; sx < scaleY; sx++)
+                        for (int sy = 0; sy < scaleY; sy++)
                         {
-                            for (int sy = 0; sy < scaleX; sy++)
+                            for (int sx = 0; sx < scaleX; sx++)
                             {
-                                int posx = ty * scaleX + sy;
-                                int posy = tx * scaleY + sx;
+                                int posx = tx * scaleX + sx;
+                                int posy = ty * scaleY + sy;
 
                                 newValue += origStitchData[posy * cellWidth + posx];
                             }
@@ -152,7 +152,7 @@ namespace ABPatternDrawing
                         // 255.
                         newValue /= (scaleX * scaleY);
 
-                        transData[tx * cellCountX + ty] = (byte)newValue;
+                        transData[ty * cellCountX + tx] = (byte)newValue;
 
                     }
                 }
