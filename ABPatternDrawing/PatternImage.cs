@@ -150,11 +150,11 @@ namespace ABPatternDrawing
                 int page_width = 600;
                 int top_margin = 20;
 
-                int page_height = 600;
+                int entry_width = 600;
                 int entry_height = 30;
 
                 // The renderer gets sizes one pixel larger than the layout steps used below.
-                PatternLegendRenderer renderer = new PatternLegendRenderer(Pattern, RenderMode, page_width, top_margin + 1, page_height, entry_height + 1);
+                PatternLegendRenderer renderer = new PatternLegendRenderer(Pattern, RenderMode, page_width, top_margin + 1, entry_width, entry_height + 1);
 
                 int width = page_width;
                 int height = top_margin + (entry_height * Pattern.PaletteEntries.Count);
