@@ -147,7 +147,7 @@ namespace ABImportExport
         /// </summary>
         public bool ExportImage(Bitmap Image, string FileName)
         {
-            bool flag = false;
+            bool exported = false;
             try
             {
                 string ext = (System.IO.Path.GetExtension(FileName)).ToUpper();
@@ -176,34 +176,34 @@ namespace ABImportExport
                 {
                     try
                     {
-                        flag = choosen_plugin.ExportImage(Image, FileName);
+                        exported = choosen_plugin.ExportImage(Image, FileName);
                     }
                     catch
                     {
-                        flag = false;
+                        exported = false;
                     }
                 }
                 else if (fExportPlugins.Count > 0)
                 {
                     try
                     {
-                        flag = fExportPlugins[0].ExportImage(Image, FileName);
+                        exported = fExportPlugins[0].ExportImage(Image, FileName);
                     }
                     catch
                     {
-                        flag = false;
+                        exported = false;
                     }
                 }
                 else 
                 {
-                    flag = false;
+                    exported = false;
                 }
             }
             catch
             {
-                flag = false;
+                exported = false;
             }
-            return flag;
+            return exported;
         }
 
         /// <summary>
