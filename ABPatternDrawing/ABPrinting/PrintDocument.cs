@@ -461,7 +461,7 @@ namespace ABPrinting
                 {
                     Bitmap logo = (Bitmap)Image.FromFile(System.IO.Path.Combine(ConfigManager.Instance.ApplicationInstallPath, "Logo.png"));
                     titlepos += 30;
-                    e.Graphics.DrawImage(logo, (627 - logo.Width / 3) / 2, (float)titlepos, logo.Width / 3, logo.Height / 3);
+                    e.Graphics.DrawImage(logo, (627 - logo.Width / 3) / 2, titlepos, logo.Width / 3, logo.Height / 3);
                     logo.Dispose();
                 }
                 catch
@@ -476,13 +476,13 @@ namespace ABPrinting
                     case ABPatternSizeUnit.Inch:
                         // FabricDensity is stitches per inch: 140 stitches on 14 ct is 10.00 in,
                         // or 25.40 cm.
-                        w = (double)(fPattern.Width) / (double)(fPattern.FabricDensity);
-                        h = (double)(fPattern.Height) / (double)(fPattern.FabricDensity);
+                        w = (double)(fPattern.Width) / fPattern.FabricDensity;
+                        h = (double)(fPattern.Height) / fPattern.FabricDensity;
                         dstr = " (" + w.ToString("0.00") + "x" + h.ToString("0.00") + " in - " + LocalizationManager.Instance.GetValue("Common", "Fabric", "Kanwa") + " " + fPattern.FabricDensity.ToString("0") + " ct)";
                         break;
                     case ABPatternSizeUnit.Centimeter:
-                        w = (double)(fPattern.Width) * 2.54 / (double)(fPattern.FabricDensity);
-                        h = (double)(fPattern.Height) * 2.54 / (double)(fPattern.FabricDensity);
+                        w = (double)(fPattern.Width) * 2.54 / fPattern.FabricDensity;
+                        h = (double)(fPattern.Height) * 2.54 / fPattern.FabricDensity;
                         dstr = " (" + w.ToString("0.00") + "x" + h.ToString("0.00") + " cm - " + LocalizationManager.Instance.GetValue("Common", "Fabric", "Kanwa") + " " + fPattern.FabricDensity.ToString("0") + " ct)";
                         break;
                 }
