@@ -71,7 +71,7 @@ namespace ABPatternDrawing
                                     {
                                         // LineHeight is in tenths of a cell width. For example, 3
                                         // at 20 px gives a 6 px pen.
-                                        Pen pen = new Pen(Color.FromArgb(pe.ThreadColor.R, pe.ThreadColor.G, pe.ThreadColor.B), (float)((double)entry.LineHeight * CellWidth / 10.0));
+                                        Pen pen = new Pen(Color.FromArgb(pe.ThreadColor.R, pe.ThreadColor.G, pe.ThreadColor.B), (float)(entry.LineHeight * CellWidth / 10.0));
                                         pen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                                         pen.EndCap = System.Drawing.Drawing2D.LineCap.Round;
                                         // Contour ends are in cell units, so they fall on grid
@@ -150,11 +150,11 @@ namespace ABPatternDrawing
                 int page_width = 600;
                 int top_margin = 20;
 
-                int page_height = 600;
+                int entry_width = 600;
                 int entry_height = 30;
 
                 // The renderer gets sizes one pixel larger than the layout steps used below.
-                PatternLegendRenderer renderer = new PatternLegendRenderer(Pattern, RenderMode, page_width, top_margin + 1, page_height, entry_height + 1);
+                PatternLegendRenderer renderer = new PatternLegendRenderer(Pattern, RenderMode, page_width, top_margin + 1, entry_width, entry_height + 1);
 
                 int width = page_width;
                 int height = top_margin + (entry_height * Pattern.PaletteEntries.Count);
