@@ -151,7 +151,7 @@ namespace IxroVio.Patterns
 			fHeight	= Height;
 			for (int i = 0; i < fEntries.Count; i++)
 			{
-				ContoursEntry tempentry = (ContoursEntry)fEntries[i];
+				ContoursEntry tempentry = fEntries[i];
 				tempentry.X1 = tempentry.X1 * RatioWidth;
 				tempentry.X2 = tempentry.X2 * RatioWidth;
 				tempentry.Y1 = tempentry.Y1 * RatioHeight;
@@ -203,7 +203,7 @@ namespace IxroVio.Patterns
 			{
 				ContoursEntry tempentry = new ContoursEntry();
 
-				ContoursEntry tempfEntry = (ContoursEntry)fEntries[i];
+				ContoursEntry tempfEntry = fEntries[i];
 				tempentry.X1			= tempfEntry.X1;
 				tempentry.X2			= tempfEntry.X2;
 				tempentry.Y1			= tempfEntry.Y1;

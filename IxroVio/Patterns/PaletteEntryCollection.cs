@@ -53,8 +53,7 @@ namespace IxroVio.Patterns
 		{
 			if (Color != null)
 			{
-				PaletteEntry TempPaletteEntry = new PaletteEntry(Color);
-				fList.Add(TempPaletteEntry);
+				fList.Add(new PaletteEntry(Color));
 			}
 		}
 		/// <summary>
