@@ -208,11 +208,9 @@ namespace Seldalia
 				return ret;
 			}
 			set {
-				IxroVio.ABColorReductionMode mode = value;
-				
-				if (mode == IxroVio.ABColorReductionMode.Popularity) {
+				if (value == IxroVio.ABColorReductionMode.Popularity) {
 					cmbAlgorytm.SelectedIndex = 0;
-				} else if (mode == IxroVio.ABColorReductionMode.Elimination) {
+				} else if (value == IxroVio.ABColorReductionMode.Elimination) {
 					cmbAlgorytm.SelectedIndex = 1;
 				} else {
 					cmbAlgorytm.SelectedIndex = 2;
@@ -235,9 +233,7 @@ namespace Seldalia
 				return ret;
 			}
 			set {
-				IxroVio.ABDitheringMode D = value;
-
-				if (D == IxroVio.ABDitheringMode.FloydSteinberg) {
+				if (value == IxroVio.ABDitheringMode.FloydSteinberg) {
 					cmbDithering.SelectedIndex = 1;
 				} else {
 					cmbDithering.SelectedIndex = 0;
