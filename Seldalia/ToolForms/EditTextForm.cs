@@ -381,34 +381,34 @@ namespace Seldalia.ToolForms
 
 		private void DisplayFont()
 		{
-			string fs = "";
+			string fontStyle = "";
 			if (fFont.Bold && fFont.Italic)
-				fs = lmgr.GetValue("ToolWindow", "FontBold", "pogrubiona") + " " 
+				fontStyle = lmgr.GetValue("ToolWindow", "FontBold", "pogrubiona") + " " 
 					+ lmgr.GetValue("ToolWindow", "FontItalic", "kursywa");
 			else if (fFont.Bold)
-				fs = lmgr.GetValue("ToolWindow", "FontBold", "pogrubiona");
+				fontStyle = lmgr.GetValue("ToolWindow", "FontBold", "pogrubiona");
 			else if (fFont.Italic)
-				fs = lmgr.GetValue("ToolWindow", "FontItalic", "kursywa");
+				fontStyle = lmgr.GetValue("ToolWindow", "FontItalic", "kursywa");
 			else
-				fs = lmgr.GetValue("ToolWindow", "FontRegular", "regularna");
-			string fs2 = "";
+				fontStyle = lmgr.GetValue("ToolWindow", "FontRegular", "regularna");
+			string fontEffects = "";
 			if (fFont.Strikeout)
-				fs2 = lmgr.GetValue("ToolWindow", "FontStrikeout", "przekreślona");
+				fontEffects = lmgr.GetValue("ToolWindow", "FontStrikeout", "przekreślona");
 			if (fFont.Underline)
 			{
 				// Separates strikeout from underline with a comma when both are set.
-				if (fs2 != "")
-					fs2 = fs2 + ", ";
-				fs2 = fs2 + lmgr.GetValue("ToolWindow", "FontUnderline", "podkreślona");
+				if (fontEffects != "")
+					fontEffects = fontEffects + ", ";
+				fontEffects = fontEffects + lmgr.GetValue("ToolWindow", "FontUnderline", "podkreślona");
 			}
 			// The decoration list gets its own "; " prefix only when present, e.g. "Arial; 12;
 			// pogrubiona kursywa; przekreślona, podkreślona".
-			if (fs2 != "")
-				fs2 = "; " + fs2;
+			if (fontEffects != "")
+				fontEffects = "; " + fontEffects;
 
 			// The size is rounded for display only, e.g. 10.5 shows as "10" or "11" while fFont
 			// keeps 10.5.
-			txtCzcionka.Text = fFont.Name + "; " + Math.Round(fFont.Size).ToString() + "; " + fs + fs2;
+			txtCzcionka.Text = fFont.Name + "; " + Math.Round(fFont.Size).ToString() + "; " + fontStyle + fontEffects;
 		}
 
 		public void OnPaletteChange()
