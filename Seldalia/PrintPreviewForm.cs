@@ -880,7 +880,7 @@ namespace Seldalia
                 // start plus Rows*Columns-1. For example, from=1, StartPage=2 and a 2x2 grid give
                 // 3-6, which is clamped to 3-5 when there are 5 pages.
                 int current = from + this.printPreviewControl.StartPage;
-                int current2 = current + (this.printPreviewControl.Rows *
+                int currentLast = current + (this.printPreviewControl.Rows *
                     this.printPreviewControl.Columns) - 1;
 
                 int stronyDokumentu = this.Document.PageCount;
@@ -908,35 +908,35 @@ namespace Seldalia
                     current = to;
                 }
 
-                if (current2 < 1)
+                if (currentLast < 1)
                 {
-                    current2 = 1;
+                    currentLast = 1;
                 }
 
-                if (current2 < from)
+                if (currentLast < from)
                 {
-                    current2 = from;
+                    currentLast = from;
                 }
 
-                if (current2 > stronyDokumentu)
+                if (currentLast > stronyDokumentu)
                 {
-                    current2 = stronyDokumentu;
+                    currentLast = stronyDokumentu;
                 }
 
-                if (current2 > to)
+                if (currentLast > to)
                 {
-                    current2 = to;
+                    currentLast = to;
                 }
 
                 // When the clamping collapses the range to one page, a single number is shown
                 // instead of "n-n".
-                if (current == current2) // pojedyncza strona
+                if (current == currentLast) // pojedyncza strona
                 {
                     this.tslblStrona.Text = lmgr.GetValue("Common", "Page", "Strona") + ": " + current.ToString() + "/" + stronyDokumentu.ToString();
                 }
                 else
                 {
-                    this.tslblStrona.Text = lmgr.GetValue("Common", "Page", "Strona") + ": " + current.ToString() + "-" + current2.ToString() + "/" + stronyDokumentu.ToString();
+                    this.tslblStrona.Text = lmgr.GetValue("Common", "Page", "Strona") + ": " + current.ToString() + "-" + currentLast.ToString() + "/" + stronyDokumentu.ToString();
                 }
 
 
