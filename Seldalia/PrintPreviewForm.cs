@@ -751,7 +751,7 @@ namespace Seldalia
         }
 		#endregion 
 
-		#region Konstruktor - 1
+		#region Konstruktor
 		public PrintPreviewForm()
 		{
 			InitializeComponent();
