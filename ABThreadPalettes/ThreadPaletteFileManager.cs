@@ -381,7 +381,7 @@ namespace ABThreadPalettes
                 byte b3 = br.ReadByte();
                 byte b4 = br.ReadByte();
                 
-                int iLength = (b4 * 256) + b3;
+                int iRecordKind = (b4 * 256) + b3;
 
                 string PaletteName = FileName + " (Patt. Maker 4.01)";
 
@@ -397,7 +397,7 @@ namespace ABThreadPalettes
 
                     // Record kinds 1, 4 and 5 have 28, 111 and 123 bytes; any other kind reads
                     // nothing and adds black, unnamed colours until the count is reached.
-                    switch (iLength)
+                    switch (iRecordKind)
                     {
                         case 1:     br.ReadByte();
                                     b1 = br.ReadByte();
