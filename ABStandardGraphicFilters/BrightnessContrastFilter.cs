@@ -121,11 +121,10 @@ namespace ABStandardGraphicFilters
             byte* tTempPointer = (byte*)(void*)scanTemp;
             for (int i = 0; i < PictureOut.Height; ++i)
             {
-                int yy = i;
                 for (int j = 0; j < PictureOut.Width; ++j)
                 {
                     int xx = j * 4;
-                    byte* ptr = tTempPointer + yy * tStride + xx;
+                    byte* ptr = tTempPointer + i * tStride + xx;
                     int r = ptr[RGBComponentIndexes.RIndex];
                     int g = ptr[RGBComponentIndexes.GIndex];
                     int b = ptr[RGBComponentIndexes.BIndex];

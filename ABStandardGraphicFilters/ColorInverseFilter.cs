@@ -44,14 +44,13 @@ namespace ABStandardGraphicFilters
 
                 for (int sy = 0; sy < PictureIn.Height; sy++)
                 {
-                    int ssy = sy;
                     for (int sx = 0; sx < PictureIn.Width; sx++)
                     {
                         int ssx = sx * pixelSize;
-                        byte* sPixel = sPtr + (ssy * sStride) + ssx;
+                        byte* sPixel = sPtr + (sy * sStride) + ssx;
                         // The destination is addressed with the source stride. Both bitmaps have
                         // the same width and pixel format, so their rows are laid out alike.
-                        byte* dPixel = dPtr + (ssy * sStride) + ssx;
+                        byte* dPixel = dPtr + (sy * sStride) + ssx;
 
                         *dPixel = (byte)(255 - *sPixel);
                         *(dPixel + 1) = (byte)(255 - *(sPixel + 1));

@@ -80,13 +80,12 @@ namespace ABStandardGraphicFilters
 
 				for (int i = 0; i < PictureIn.Height; i++)
 				{
-					int ii2 = i;
 					for (int j = 0; j < PictureIn.Width; j++)
 					{
 						// Both bitmaps use 4 bytes per pixel, so the column offset is shared; only
 						// the row stride differs between them.
 						int jj2 = j * 4;
-						byte* oldIn = PtrIn + (ii2 * WidthInBytesIn) + jj2;
+						byte* oldIn = PtrIn + (i * WidthInBytesIn) + jj2;
 						byte A = oldIn[3];
 						byte R = oldIn[2];
 						byte G = oldIn[1];

@@ -83,11 +83,10 @@ namespace ABStandardGraphicFilters
 
             for (int dy = 0; dy < PictureOut.Height; dy++)
             {
-                int ddy = dy;
                 for (int dx = 0; dx < PictureOut.Width; dx++)
                 {
                     int ddx = dx * dPixelSize;
-                    byte* dPixel = dPtr + (ddy * dStride) + ddx;
+                    byte* dPixel = dPtr + (dy * dStride) + ddx;
 
                     r = dPixel[2];
                     g = dPixel[1];
@@ -95,15 +94,14 @@ namespace ABStandardGraphicFilters
 
                     // Saturation is scaled by a power of two: 100 doubles it, -100 halves it, and
                     // 0 leaves it unchanged.
-                    ns = Math.Pow(2, (double)Nasycenie / 100);
+                    ns = Math.Pow(2, Nasycenie / 100);
 
-                    double ccH = Odcien;
                     // Brightness, in hundredths, raises v and lowers s by the same amount. A grey
                     // has no hue, so its s stays 0. Both are clamped to 0..1.
                     double ccJ = Jasnosc / 100;
 
                     RGB2HSV(r, g, b, out h, out s, out v);
-                    h = h + ccH;
+                    h = h + Odcien;
                     if (s > 0) { s = s * ns - ccJ; }
                     v = v + ccJ;
                     if (s > 1) { s = 1; }

@@ -124,11 +124,10 @@ namespace ABStandardGraphicFilters
 				byte* PtrOut = (byte*)(void*)PtrFirstPixelOut;
 				for (int i = 0; i < PictureOut.Height; i++)
 				{
-					int ii2 = i;
 					for (int j = 0; j < PictureOut.Width; j++)
 					{
 						int jj2 = j * 4;
-						byte* oldOut = PtrOut + (ii2 * WidthInBytesOut) + jj2;
+						byte* oldOut = PtrOut + (i * WidthInBytesOut) + jj2;
 						byte Alfa = oldOut[3];
 						int Red = oldOut[2];
 						int Green = oldOut[1];

@@ -83,13 +83,12 @@ namespace ABStandardGraphicFilters
                 byte* tPictureDataPtr = (byte*)(void*)scanPictureData;
                 for (int i = 0; i < PictureIn.Height; ++i)
                 {
-                    int yy = i;
                     for (int j = 0; j < PictureIn.Width; ++j)
                     {
                         // Each pixel takes 4 bytes in the 32bpp ARGB layout.
                         int xx = j * 4;
-                        byte* ipPrt = tInputPicPtr + yy * tStride + xx;
-                        byte* oPtr = tPictureDataPtr + yy * tStride + xx;
+                        byte* ipPrt = tInputPicPtr + i * tStride + xx;
+                        byte* oPtr = tPictureDataPtr + i * tStride + xx;
 
                         byte tAlpha = ipPrt[3];
                         byte tR = ipPrt[RGBComponentIndexes.RIndex];
