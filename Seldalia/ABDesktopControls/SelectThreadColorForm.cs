@@ -31,9 +31,7 @@ namespace ABDesktopControls
 
             public override string ToString()
             {
-                // The cast to object makes this a reference null test that ignores any == overload
-                // on ThreadPalette.
-                if ((object)fPalette != null)
+                if (fPalette != null)
                 {
                     // A name that is only whitespace counts as unnamed and gets the localised
                     // placeholder in angle brackets.
@@ -77,8 +75,7 @@ namespace ABDesktopControls
 
         private void SetButtons()
         {
-            // Reference null test, as in TPComboItem.ToString.
-            if ((object)threadColorView.SelectedColor != null)
+            if (threadColorView.SelectedColor != null)
             {
                 btnZatwierdz.Enabled = true;
                 return;
