@@ -155,7 +155,7 @@ namespace ABDesktopControls
 			{
 				if (value != null)
 				{
-					fPattern = (Pattern)value;
+					fPattern = value;
 
 					this.Items.Clear();
 

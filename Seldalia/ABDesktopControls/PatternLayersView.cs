@@ -375,7 +375,7 @@ namespace ABDesktopControls
                 Int32 bigImageStride = bigImageData.Stride;
                 System.IntPtr bigImageScan0 = bigImageData.Scan0;
 
-                byte* bigImagePtrFirstPixel = (byte*)(void*)bigImageScan0;
+                byte* bigImagePtrFirstPixel = (byte*)bigImageScan0;
 
                 for (int targetY = 0; targetY < SRC_HEIGHT; targetY++)
                 {

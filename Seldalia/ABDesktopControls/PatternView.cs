@@ -129,11 +129,10 @@ namespace ABDesktopControls
             }
             set
             {
-                ABPatternRenderMode val = value;
-                if (val != renderer.RenderMode)
+                if (value != renderer.RenderMode)
                 {
                     // Refresh repaints at once rather than waiting for the next paint message.
-                    renderer.RenderMode = val;
+                    renderer.RenderMode = value;
                     Refresh();
                 }
             }
@@ -150,16 +149,15 @@ namespace ABDesktopControls
             }
             set
             {
-                float val = value;
-                if (val != fZoom)
+                if (value != fZoom)
                 {
                     fZoom = value;
                     int oldcw = CellWidth;
                     int oldch = CellHeight;
                     // Cell size is truncated to whole pixels. For example, zoom 1.25 gives 12 and
                     // zoom 1.05 gives 10.
-                    CellWidth = (int)((float)10 * fZoom);
-                    CellHeight = (int)((float)10 * fZoom);
+                    CellWidth = (int)(10 * fZoom);
+                    CellHeight = (int)(10 * fZoom);
                     
                     // Symbols and grid are rebuilt only when the pixel size actually changes, so
                     // 1.0 to 1.05 skips it.
@@ -359,7 +357,7 @@ namespace ABDesktopControls
                 // AutoScrollPosition is zero or negative once scrolled. Adding it and the centring
                 // offset lets everything below draw in pattern pixels with (0,0) at the top-left
                 // cell.
-                mat.Translate((float)(AutoScrollPosition.X+idisplx),(float)(AutoScrollPosition.Y+idisply));
+                mat.Translate(AutoScrollPosition.X+idisplx,AutoScrollPosition.Y+idisply);
                 e.Graphics.Transform = mat;
                 mat.Dispose();
                 //Calculate the rectangle of the pattern that should be repainted:

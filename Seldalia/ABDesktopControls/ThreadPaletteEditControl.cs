@@ -299,7 +299,7 @@ namespace ABDesktopControls
             {
                 for (int i = 0; i < this.fThreadPalette.ThreadColors.Count; i++)
                 {
-                    IxroVio.Threads.ThreadColor ThreadColor = ((IxroVio.Threads.ThreadColor)this.fThreadPalette.ThreadColors[i]);
+                    IxroVio.Threads.ThreadColor ThreadColor = this.fThreadPalette.ThreadColors[i];
                     AddColorToList(i, ThreadColor);
                 }
             }
