@@ -314,10 +314,9 @@ namespace ABDesktopControls
         /// <param name="Color">Kolor wê³a.</param>
         private void AddColorToList(int Index, IxroVio.Threads.ThreadColor Color)
         {
-            // The size matches imlKolory.ImageSize (48x24). The name says 24x24, but the bitmap is
-            // 48 wide.
-            Bitmap Bitmap24x24 = new Bitmap(48, 24);
-            Graphics Graphics24x24 = Graphics.FromImage(Bitmap24x24);
+            // The size matches imlKolory.ImageSize (48x24).
+            Bitmap SwatchBitmap = new Bitmap(48, 24);
+            Graphics SwatchGraphics = Graphics.FromImage(SwatchBitmap);
 
             SolidBrush ColorBrush = new SolidBrush(System.Drawing.Color.FromArgb(Color.R, Color.G, Color.B));
             SolidBrush BorderBrush = new SolidBrush(System.Drawing.Color.Black);
@@ -325,15 +324,15 @@ namespace ABDesktopControls
 
             // Width-1 and Height-1 (47x23) keep the fill and the 1-pixel border inside the 48x24
             // bitmap, so the right and bottom edges are drawn.
-            Graphics24x24.FillRectangle(ColorBrush, 0, 0, Bitmap24x24.Width - 1, Bitmap24x24.Height - 1);
-            Graphics24x24.DrawRectangle(BorderPen, 0, 0, Bitmap24x24.Width - 1, Bitmap24x24.Height - 1);
+            SwatchGraphics.FillRectangle(ColorBrush, 0, 0, SwatchBitmap.Width - 1, SwatchBitmap.Height - 1);
+            SwatchGraphics.DrawRectangle(BorderPen, 0, 0, SwatchBitmap.Width - 1, SwatchBitmap.Height - 1);
 
-            Graphics24x24.Dispose();
+            SwatchGraphics.Dispose();
             BorderPen.Dispose();
             BorderBrush.Dispose();
             ColorBrush.Dispose();
 
-            this.imlKolory.Images.Add(Bitmap24x24);
+            this.imlKolory.Images.Add(SwatchBitmap);
 
             ColorItem NewItem = new ColorItem(Color);
 
@@ -351,23 +350,23 @@ namespace ABDesktopControls
         private void ModifyColorInList(int Index, IxroVio.Threads.ThreadColor Color)
         {
             int ImageIndex = this.lsvKolory.Items[Index].ImageIndex;
-            Bitmap Bitmap24x24 = new Bitmap(48, 24);
-            Graphics Graphics24x24 = Graphics.FromImage(Bitmap24x24);
+            Bitmap SwatchBitmap = new Bitmap(48, 24);
+            Graphics SwatchGraphics = Graphics.FromImage(SwatchBitmap);
 
             SolidBrush ColorBrush = new SolidBrush(System.Drawing.Color.FromArgb(Color.R, Color.G, Color.B));
             SolidBrush BorderBrush = new SolidBrush(System.Drawing.Color.Black);
             Pen BorderPen = new Pen(BorderBrush, 1);
 
-            Graphics24x24.FillRectangle(ColorBrush, 0, 0, Bitmap24x24.Width - 1, Bitmap24x24.Height - 1);
-            Graphics24x24.DrawRectangle(BorderPen, 0, 0, Bitmap24x24.Width - 1, Bitmap24x24.Height - 1);
+            SwatchGraphics.FillRectangle(ColorBrush, 0, 0, SwatchBitmap.Width - 1, SwatchBitmap.Height - 1);
+            SwatchGraphics.DrawRectangle(BorderPen, 0, 0, SwatchBitmap.Width - 1, SwatchBitmap.Height - 1);
 
-            Graphics24x24.Dispose();
+            SwatchGraphics.Dispose();
             BorderPen.Dispose();
             BorderBrush.Dispose();
             ColorBrush.Dispose();
 
             // The existing image slot is overwritten, so image indices of other items stay valid.
-            this.imlKolory.Images[ImageIndex] = Bitmap24x24;
+            this.imlKolory.Images[ImageIndex] = SwatchBitmap;
 
             ColorItem NewItem = new ColorItem(Color);
             NewItem.ImageIndex = ImageIndex;
