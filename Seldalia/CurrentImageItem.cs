@@ -5,21 +5,21 @@ using CyneRa;
 namespace Seldalia
 {
     /// <summary>
-    /// Klasa przechowuj¹ca aktualnie wybrany obiekt.
+    /// Klasa przechowująca aktualnie wybrany obiekt.
     /// </summary>
     internal class CurrentImageItem : CurrentItem
     {
         /// <summary>
         /// Konstruktor.
         /// </summary>
-        /// <param name="Bitmap">Obiekt do zapamiêtania</param>
+        /// <param name="Bitmap">Obiekt do zapamiętania</param>
         public CurrentImageItem(Bitmap Bitmap)
             : base(Bitmap)
         {
         }
 
         /// <summary>
-        /// Zwraca zapamiêtany obiekt.
+        /// Zwraca zapamiętany obiekt.
         /// </summary>
         new public Bitmap Bitmap
         {

@@ -10,7 +10,7 @@ using CyneRa;
 namespace ABDesktopControls
 {
     /// <summary>
-    /// Kontrolka dla ToolStrip reprezentuj¹ca kolor we wzorze.
+    /// Kontrolka dla ToolStrip reprezentująca kolor we wzorze.
     /// </summary>
     public class PatternColorToolStripButton : System.Windows.Forms.ToolStripButton
     {
@@ -96,9 +96,9 @@ namespace ABDesktopControls
 
         #region Właściwości
         /// <summary>
-        /// Zwraca lub ustawia indeks koloru, którego symbol ma byæ wyœwietlony (indeks 1-based).
+        /// Zwraca lub ustawia indeks koloru, którego symbol ma być wyświetlony (indeks 1-based).
         /// </summary>
-        /// <remarks>Indeks 0 oznacza wyœwietlenie pustego symbolu.</remarks>
+        /// <remarks>Indeks 0 oznacza wyświetlenie pustego symbolu.</remarks>
         public int ColorIndex
         {
             get
@@ -130,7 +130,7 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Zwraca lub ustawia tryb wyœwietlania kolorów.
+        /// Zwraca lub ustawia tryb wyświetlania kolorów.
         /// </summary>
         public IxroVio.ABPatternRenderMode RenderMode
         {
@@ -150,7 +150,7 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Zwraca lub ustawia wzór, którego symbole powinny byæ wyœwietlane.
+        /// Zwraca lub ustawia wzór, którego symbole powinny być wyświetlane.
         /// </summary>
         public Pattern Pattern
         {
@@ -165,8 +165,8 @@ namespace ABDesktopControls
                 {
                     fPattern = value;
 
-                    // nie powinniœmy zmieniaæ wybieranego koloru w palecie, zatem ustalamy kierunek odwrotny: indeks koloru w palecie musi siê zgadzaæ
-                    // z kolorem z zapamiêtanego wczeœniej ID, o ile ID >=0; w przeciwnym wypadku chcieliœmy ustawiæ kolor pusty i ustawiamy pusty indeks
+                    // nie powinniśmy zmieniać wybieranego koloru w palecie, zatem ustalamy kierunek odwrotny: indeks koloru w palecie musi się zgadzać
+                    // z kolorem z zapamiętanego wcześniej ID, o ile ID >=0; w przeciwnym wypadku chcieliśmy ustawić kolor pusty i ustawiamy pusty indeks
 
                     if (fOldColorId >= 0)
                     {
@@ -251,7 +251,7 @@ namespace ABDesktopControls
       
         #region Metody prywatne
         /// <summary>
-        /// Wyœwietla aktualny zaznaczony kolor;
+        /// Wyświetla aktualny zaznaczony kolor;
         /// </summary>
         private void ReloadImage()
         {
@@ -262,7 +262,7 @@ namespace ABDesktopControls
             }
             else
             {
-                // tworzymy przezroczyst¹ map¹ bitow¹ i j¹ w³a¿nie wyœwietlamy
+                // tworzymy przezroczystą mapą bitową i ją włażnie wyświetlamy
 
                 Bitmap bmp = new Bitmap(16, 16, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 Graphics g = Graphics.FromImage(bmp);
@@ -285,9 +285,9 @@ namespace ABDesktopControls
 
         #region Overridable methods - wrappery
         /// <summary>
-        /// Zwraca lub ustawia tekst wyœwietlany w etykiecie.
+        /// Zwraca lub ustawia tekst wyświetlany w etykiecie.
         /// </summary>
-        /// <remarks>Przes³anie w wersji Pattern.NET 1.3.0.0 spowodowane wzglêdami optymalizacyjnymi</remarks>
+        /// <remarks>Przesłanie w wersji Pattern.NET 1.3.0.0 spowodowane względami optymalizacyjnymi</remarks>
         public override string Text
         {
             get

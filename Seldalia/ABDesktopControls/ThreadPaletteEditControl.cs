@@ -18,7 +18,7 @@ namespace ABDesktopControls
         private System.ComponentModel.IContainer components;
 
 		/// <summary>
-		/// Aktualnie wyœwietlana paleta kolorów.
+		/// Aktualnie wyświetlana paleta kolorów.
 		/// </summary>
         private IxroVio.Threads.ThreadPalette fThreadPalette;
 
@@ -65,7 +65,7 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Zmiana ustawieñ interfejsu.
+        /// Zmiana ustawień interfejsu.
         /// </summary>
         private void OnLanguageChange()
         {
@@ -117,7 +117,7 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Pobranie liczby kolorów aktualnie wyœwietlanych na liœcie.
+        /// Pobranie liczby kolorów aktualnie wyświetlanych na liście.
         /// </summary>
         public int ItemCount
         {
@@ -128,9 +128,9 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Ustawienie wskazanego kolory w widoku tak, aby by³ widoczny.
+        /// Ustawienie wskazanego kolory w widoku tak, aby był widoczny.
         /// </summary>
-        /// <param name="Index">Indeks koloru na liœcie wyœwietlania.</param>
+        /// <param name="Index">Indeks koloru na liście wyświetlania.</param>
         public void EnsureVisible(int Index)
         {
             // Out-of-range indices are ignored instead of throwing.
@@ -141,9 +141,9 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Wskazanie wybranego koloru na liœcie.
+        /// Wskazanie wybranego koloru na liście.
         /// </summary>
-        /// <param name="Index">Indeks koloru na liœcie wyœwietlania.</param>
+        /// <param name="Index">Indeks koloru na liście wyświetlania.</param>
         public void SelectItem(int Index)
         {
             if ((Index >= 0) && (Index < lsvKolory.Items.Count))
@@ -157,7 +157,7 @@ namespace ABDesktopControls
         /// <summary>
         /// Dodanie nowego koloru do palety.
         /// </summary>
-        /// <param name="ThreadColor">Obiekt opisuj¹cy kolor wê³¹.</param>
+        /// <param name="ThreadColor">Obiekt opisujący kolor węłą.</param>
         public void AddColor(IxroVio.Threads.ThreadColor ThreadColor)
         {
             if (CanAddColors && (ThreadColor != null))
@@ -177,9 +177,9 @@ namespace ABDesktopControls
         }
         
         /// <summary>
-        /// Edycja opisu koloru wêz³a.
+        /// Edycja opisu koloru węzła.
         /// </summary>
-        /// <param name="ThreadColor">Obiekt opisuj¹cy kolor wê³a.</param>
+        /// <param name="ThreadColor">Obiekt opisujący kolor węła.</param>
         public void ModifyColor(IxroVio.Threads.ThreadColor ThreadColor)
         {
             // CanModifyColor already requires exactly one selected row and a non-null palette.
@@ -284,7 +284,7 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Wypelnienie listy wêz³y elementami.
+        /// Wypelnienie listy węzły elementami.
         /// </summary>
         private void LoadPalette()
         {
@@ -311,7 +311,7 @@ namespace ABDesktopControls
         /// Dodanie wskazanego koloru do listy elementów.
         /// </summary>
         /// <param name="Index">Indeks koloru w wektorze kolorów palety.</param>
-        /// <param name="Color">Kolor wê³a.</param>
+        /// <param name="Color">Kolor węła.</param>
         private void AddColorToList(int Index, IxroVio.Threads.ThreadColor Color)
         {
             // The size matches imlKolory.ImageSize (48x24).
@@ -343,10 +343,10 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Edycja zawartoœci elementu listy.
+        /// Edycja zawartości elementu listy.
         /// </summary>
         /// <param name="Index">Indeks koloru w wektorze kolorów palety.</param>
-        /// <param name="Color">Kolor wê³a.</param>
+        /// <param name="Color">Kolor węła.</param>
         private void ModifyColorInList(int Index, IxroVio.Threads.ThreadColor Color)
         {
             int ImageIndex = this.lsvKolory.Items[Index].ImageIndex;
@@ -378,7 +378,7 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Usuniêcie wskazanego elementu z listy.
+        /// Usunięcie wskazanego elementu z listy.
         /// </summary>
         /// <param name="Index">Indeks koloru w wektorze kolorów palety.</param>
         private void DeleteColorFromList(int Index)
@@ -482,7 +482,7 @@ namespace ABDesktopControls
                         // 1 selected and dropped on row 3: the copy goes in at 4, row 1 is
                         // removed, the target becomes row 2 and the copy row 3, directly after it.
                         int Offset = 0;
-                        // Zapamiêtanie indeksu elementu docelowego.
+                        // Zapamiętanie indeksu elementu docelowego.
                         int Index = TargetItem.Index;
                         // Going from the last selected item to the first, with each copy inserted
                         // right after the target, keeps the dragged items in their original order.
@@ -490,7 +490,7 @@ namespace ABDesktopControls
                         {
                             ListViewItem DraggedItem = DraggedItems.SourceListView.SelectedItems[i];
                             
-                            // Zapamiêtanie indeksu elementu do przesuniêcia.
+                            // Zapamiętanie indeksu elementu do przesunięcia.
                             int DraggedIndex = DraggedItem.Index;
                             
                             // Dodanie nowego elementu.
@@ -568,10 +568,10 @@ namespace ABDesktopControls
         }
 
         /// <summary>
-        /// Obs³uga zdarzenia "Nast¹pi³o 2 krotne klikniêcie na liœcie".
+        /// Obsługa zdarzenia "Nastąpiło 2 krotne kliknięcie na liście".
         /// </summary>
         /// <param name="sender">Nadawca zdarzenia.</param>
-        /// <param name="e">Informacje zwi¹zane ze zdarzeniem.</param>
+        /// <param name="e">Informacje związane ze zdarzeniem.</param>
         private void lsvKolory_DoubleClick(object sender, System.EventArgs e)
         {
             // Double-clicking reports a colour only when exactly one row is selected.
